@@ -1,0 +1,1 @@
+public enum AIState { Guard, Patrol, Chase, Attach, Kicked, Dying, Shoot };

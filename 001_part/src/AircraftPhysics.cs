@@ -1,0 +1,13 @@
+public enum EffectType
+	{
+		Indie,
+		Pro,
+		Pro_Indie
+	}
+
+public enum FlyingType
+	{
+		FLOW,
+		ROCKET,
+		ROCKET2
+	}

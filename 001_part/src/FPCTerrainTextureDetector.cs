@@ -1,0 +1,53 @@
+using System;
+using UnityEngine;
+using Boo.Lang.Runtime;
+using UnityScript.Lang;
+
+[System.Serializable]
+public class FPCTerrainTextureDetector : MonoBehaviour
+{
+  // Get the index of the most dominant texture on the main terrain at this world
+  // position.
+  public static float[] GetTextureMix(Vector3 worldPos)
+  {
+    Terrain _terrain = Terrain.activeTerrain;
+    TerrainData terrainData = _terrain.terrainData;
+    Vector3 terrainPos = _terrain.transform.position;
+    // calculate which splat map cell the worldPos falls within (ignoring y)
+    int mapX = (int)(((worldPos.x - terrainPos.x) / terrainData.size.x) * terrainData.alphamapWidth);
+    int mapZ = (int)(((worldPos.z - terrainPos.z) / terrainData.size.z) * terrainData.alphamapHeight);
+    // get the splat data for this cell as a 1x1xN 3d array (where N = number of
+    // textures)
+    float[,,] splatmapData = terrainData.GetAlphamaps(mapX, mapZ, 1, 1);
+    // extract the 3D array data to a 1D array:
+    float[] cellMix = new float[((int)(splatmapData.GetUpperBound(2) + 1))];
+    int n = 0;
+    while (n < ((Array)cellMix).Length)
+    {
+      cellMix[n] = splatmapData[0, 0, (int)(n)];
+      ++n;
+    }
+    return cellMix;
+  }
+
+  public static int GetMainTexture(Vector3 worldPos)
+  {
+    // returns the zero-based index of the most dominant texture
+    // on the main terrain at this world position.
+    float[] mix = GetTextureMix(worldPos);
+    float maxMix = (float)0;
+    int maxIndex = (int)0;
+    // loop through each mix value and find the maximum
+    int n = 0;
+    while (n < ((Array)mix).Length)
+    {
+      if (!(mix[n] <= maxMix))
+      {
+        maxIndex = (int)(n);
+        maxMix = (float)(mix[n]);
+      }
+      ++n;
+    }
+    return maxIndex;
+  }
+}

@@ -1,0 +1,6 @@
+public enum MovementTransferOnJump {
+		None,
+		InitTransfer,
+		PermaTransfer,
+		PermaLocked
+}

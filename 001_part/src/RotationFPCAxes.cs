@@ -1,0 +1,6 @@
+public enum RotationFPCAxes
+	{
+		MouseXAndY = 0,
+		MouseX = 1,
+		MouseY = 2
+	}

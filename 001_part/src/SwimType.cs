@@ -1,0 +1,5 @@
+public enum SwimType
+	{
+		Linear,
+		Strokes
+	}

@@ -1,0 +1,46 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+[Serializable]
+public class manager_soundFreezing : MonoBehaviour
+{
+	public AudioSource myAudioSource;
+
+	public bool isPlaying;
+
+	public bool isRespawning;
+
+	public virtual void Update()
+	{
+		bool flag = true;
+		if (manager_state.gameState == 1 && !isRespawning)
+		{
+			if (!(myAudioSource.volume >= 1f))
+			{
+				myAudioSource.volume += 0.5f * Time.deltaTime;
+			}
+			if (!isPlaying)
+			{
+				myAudioSource.Play();
+				isPlaying = true;
+			}
+		}
+		else
+		{
+			if (!(myAudioSource.volume <= 0f))
+			{
+				myAudioSource.volume -= 0.5f * Time.deltaTime;
+			}
+			if (myAudioSource.volume == 0f && isPlaying == flag)
+			{
+				isPlaying = false;
+				myAudioSource.Stop();
+			}
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+}
