@@ -182,7 +182,7 @@ public class FPCFlyJS : MonoBehaviour
     {
         if (canFly)
         {
-            Camera.main.SendMessage("RollFlying", 0);
+            Camera.main.SendMessage("RollFlying", (object)0f);
             isActive = _active;
             if (isActive && motor.enabled)
             {

@@ -9,24 +9,24 @@ public class trial_chest : MonoBehaviour
 	public void CompleteTrial()
 	{
 	if(trialID == 1)
-	PlayerPrefs.SetInt("trial1", 1);
+	PlayerPrefs.SetInt("Trial1", 1);
 	if(trialID == 2)
-	PlayerPrefs.SetInt("trial2", 1);
+	PlayerPrefs.SetInt("Trial2", 1);
 	if(trialID == 3)
-	PlayerPrefs.SetInt("trial3", 1);
+	PlayerPrefs.SetInt("Trial3", 1);
 	if(trialID == 4)
-	PlayerPrefs.SetInt("trial4", 1);
+	PlayerPrefs.SetInt("Trial4", 1);
 	if(trialID == 5)
-	PlayerPrefs.SetInt("trial5", 1);
+	PlayerPrefs.SetInt("Trial5", 1);
 	if(trialID == 6)
-	PlayerPrefs.SetInt("trial6", 1);
+	PlayerPrefs.SetInt("Trial6", 1);
 	if(trialID == 7)
-	PlayerPrefs.SetInt("trial7", 1);
+	PlayerPrefs.SetInt("Trial7", 1);
 	if(trialID == 8)
-	PlayerPrefs.SetInt("trial8", 1);
+	PlayerPrefs.SetInt("Trial8", 1);
 	if(trialID == 9)
-	PlayerPrefs.SetInt("trial9", 1);
+	PlayerPrefs.SetInt("Trial9", 1);
 	if(trialID == 10)
-	PlayerPrefs.SetInt("trial10", 1);
+	PlayerPrefs.SetInt("Trial10", 1);
 	}
 }

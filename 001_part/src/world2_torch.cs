@@ -63,5 +63,6 @@ public class world2_torch : MonoBehaviour {
 	public virtual void Complete() {
 		gameObject.GetComponent<AudioSource>().volume = 1;
 		gameObject.GetComponent<AudioSource>().PlayOneShot(finalSound);
+		manager_save.world2MazeGateOpen = 1; PlayerPrefs.SetInt("world2MazeGateOpen", 1);
 	}
 }
