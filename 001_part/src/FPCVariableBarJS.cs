@@ -49,7 +49,7 @@ using UnityEngine.UI;
 					Debug.LogWarning ("Something its' wrong with some GUI Bar Inset. Not getting the two bars inside the GUI");
 				else {
 					// We are now assuming that one of the components is 'this'
-					behindBar = (GUI_ChildeNodes [0].GetComponent (typeof(GUITexture)) == null) ? 
+					behindBar = (GUI_ChildeNodes [0].GetComponent (typeof(FPCVariableBarJS)) == null) ? 
                         GUI_ChildeNodes [0].GetComponent<GUITexture>() : GUI_ChildeNodes [1].GetComponent<GUITexture>();			
 					
 					if (behindBar)	// Get the original behindBar alpha

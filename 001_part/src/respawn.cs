@@ -10,6 +10,11 @@ public class respawn : MonoBehaviour
 	public Transform[] respawnPoint;
 	public GameObject fade;
 
+	public virtual void Start()
+	{
+		RespawnLoad();
+	}
+
 	public virtual void RespawnLoad()
 	{
 		Transform point = respawnPoint[PlayerPrefs.GetInt("respawn")];

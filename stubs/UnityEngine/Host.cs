@@ -37,11 +37,17 @@ namespace UnityEngine
 			Screen.Reset();
 			GUI.drawn.Clear();
 			GUI.given.Clear();
+			QualitySettings.vSyncCount = 0;
+			QualitySettings.shadows = ShadowQuality.All;
+			AudioListener.volume = 1f;
 			Cursor.visible = true;
 			Cursor.lockState = CursorLockMode.None;
 			EventSystems.EventSystem.current = null;
 			Camera.Reset();
 			Terrain.activeTerrain = null;
+			RenderSettings.fog = false;
+			RenderSettings.fogColor = default;
+			RenderSettings.fogDensity = 0f;
 		}
 
 		// Advances one frame of dt seconds: Start, FixedUpdate, Update, coroutines, LateUpdate, camera callbacks, OnGUI.
