@@ -20,8 +20,6 @@ namespace UnityEngine
 		public float GetFloat(string property) => properties.TryGetValue(property, out var v) && v is float f ? f : 0f;
 		public void SetTexture(string property, Texture value) => properties[property] = value;
 		public Texture GetTexture(string property) => properties.TryGetValue(property, out var v) ? v as Texture : null;
-		public void SetColor(string property, Color value) => properties[property] = value;
-		public Color GetColor(string property) => properties.TryGetValue(property, out var v) && v is Color c ? c : Color.clear;
 		public void SetTextureOffset(string property, Vector2 offset) => properties[property + "_ST"] = offset;
 		public Vector2 GetTextureOffset(string property) => properties.TryGetValue(property + "_ST", out var v) && v is Vector2 o ? o : Vector2.zero;
 		public Vector2 mainTextureOffset { get => GetTextureOffset("_MainTex"); set => SetTextureOffset("_MainTex", value); }
@@ -35,7 +33,6 @@ namespace UnityEngine
 		// The renderer's own copy of its material, made on first use as Unity does.
 		public Material material { get => own ??= new Material(shared); set { own = value; shared = value; } }
 	}
-	public class MeshRenderer : Renderer { }
 
 	public class Texture : Object
 	{
@@ -108,7 +105,6 @@ namespace UnityEngine
 	public class Light : Behaviour
 	{
 		public float range = 10f, intensity = 1f;
-		public Color color = Color.white;
 	}
 
 	public class ParticleSystem : Component
@@ -125,14 +121,10 @@ namespace UnityEngine
 		public int playCount;
 		public bool Play() => Play("");
 		public bool Play(string animation) { lastPlayed = animation; playCount++; return true; }
-		public bool IsPlaying(string name) => false;
 		public bool isPlaying => false;
 	}
 
-	public class AudioClip : Object
-	{
-		public float length = 1f;
-	}
+	public class AudioClip : Object { }
 
 	public class AudioSource : Behaviour
 	{
@@ -153,7 +145,7 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		static readonly List<Camera> cameras = new List<Camera>();
-		public float farClipPlane = 1000f, depth, fieldOfView = 60f;
+		public float farClipPlane = 1000f, depth;
 		public int cullingMask = -1;
 		public Rect rect = new Rect(0, 0, 1, 1);
 		public Camera() { cameras.Add(this); }

@@ -18,13 +18,6 @@ namespace UnityEngine
 		public override int GetHashCode() => base.GetHashCode();
 		public override string ToString() => name;
 
-		public static void Destroy(Object o)
-		{
-			if (Missing(o)) return;
-			if (o is GameObject go) go.DestroyTree();
-			else if (o is Component c) { c.gameObject.components.Remove(c); c.destroyed = true; }
-			else o.destroyed = true;
-		}
 		public static Object Instantiate(Object original)
 		{
 			if (original is GameObject go) return go.Clone(go.transform.parent);
@@ -37,7 +30,6 @@ namespace UnityEngine
 		internal readonly List<Component> components = new List<Component>();
 		bool active = true;
 		public string tag = "Untagged";
-		public int layer;
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
@@ -68,8 +60,7 @@ namespace UnityEngine
 		public Component AddComponent(Type type)
 		{
 			foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
-				foreach (var t in new[] { req.m_Type0, req.m_Type1, req.m_Type2 })
-					if (t != null && GetComponent(t) == null) AddComponent(t);
+				if (GetComponent(req.m_Type0) == null) AddComponent(req.m_Type0);
 			var c = (Component)Activator.CreateInstance(type);
 			c.gameObject = this;
 			components.Add(c);
@@ -93,7 +84,6 @@ namespace UnityEngine
 				foreach (var g in child.gameObject.Tree(includeInactive)) yield return g;
 		}
 
-		public bool CompareTag(string t) => tag == t;
 
 		public void SendMessage(string methodName) => Host.Send(this, methodName, null, false, SendMessageOptions.RequireReceiver);
 		public void SendMessage(string methodName, object value) => Host.Send(this, methodName, value, true, SendMessageOptions.RequireReceiver);
@@ -104,18 +94,7 @@ namespace UnityEngine
 		public void BroadcastMessage(string methodName, SendMessageOptions options) => Host.Broadcast(this, methodName, null, false, options);
 		public void BroadcastMessage(string methodName, object value, SendMessageOptions options) => Host.Broadcast(this, methodName, value, true, options);
 
-		public static GameObject Find(string name)
-		{
-			if (name.Contains('/'))
-			{
-				var parts = name.Trim('/').Split('/');
-				var root = Host.AllObjects().FirstOrDefault(g => g.activeInHierarchy && g.transform.parent == null && g.name == parts[0]);
-				Transform t = root?.transform;
-				for (int i = 1; i < parts.Length && t != null; i++) t = t.Find(parts[i]);
-				return t != null && t.gameObject.activeInHierarchy ? t.gameObject : null;
-			}
-			return Host.AllObjects().FirstOrDefault(g => g.activeInHierarchy && g.name == name);
-		}
+		public static GameObject Find(string name) => Host.AllObjects().FirstOrDefault(g => g.activeInHierarchy && g.name == name);
 
 		internal void DestroyTree()
 		{
@@ -130,7 +109,7 @@ namespace UnityEngine
 		// A copy of this object with its components' fields and its children.
 		internal GameObject Clone(Transform parent)
 		{
-			var copy = new GameObject(name) { tag = tag, layer = layer, active = active };
+			var copy = new GameObject(name) { tag = tag, active = active };
 			copy.transform.SetParent(parent, false);
 			copy.transform.localPosition = transform.localPosition;
 			copy.transform.localRotation = transform.localRotation;
@@ -191,9 +170,7 @@ namespace UnityEngine
 			if (worldPositionStays) { position = pos; rotation = rot; }
 		}
 		public Transform root => parentT == null ? this : parentT.root;
-		public int childCount => children.Count;
 		public Transform GetChild(int i) => children[i];
-		public Transform Find(string n) => children.FirstOrDefault(c => c.name == n);
 		public System.Collections.IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
 
 		public Vector3 lossyScale => parentT == null ? localScale : Vector3.Scale(parentT.lossyScale, localScale);
@@ -220,8 +197,6 @@ namespace UnityEngine
 			return new Vector3(l.x / s.x, l.y / s.y, l.z / s.z);
 		}
 		public Vector3 TransformDirection(Vector3 d) => rotation * d;
-		public Vector3 InverseTransformDirection(Vector3 d) => rotation.inverse * d;
-		public void Translate(Vector3 d) => position += rotation * d;
 		public void Rotate(Vector3 eulers, Space relativeTo = Space.Self)
 		{
 			Quaternion q = Quaternion.Euler(eulers);

@@ -21,7 +21,6 @@ namespace UnityEngine
 		// A box as big as the transform's scale, centred on its position.
 		public Bounds bounds => new Bounds(transform.position, Abs(transform.lossyScale));
 		static Vector3 Abs(Vector3 v) => new Vector3(Math.Abs(v.x), Math.Abs(v.y), Math.Abs(v.z));
-		public Rigidbody attachedRigidbody => GetComponent<Rigidbody>();
 	}
 	public class BoxCollider : Collider { }
 
@@ -32,13 +31,11 @@ namespace UnityEngine
 	{
 		public float height = 2f, radius = 0.5f;
 		public Vector3 velocity { get; private set; }
-		public bool isGrounded => collisionFlags.HasFlag(CollisionFlags.Below);
-		public CollisionFlags collisionFlags { get; private set; }
 		public CollisionFlags Move(Vector3 motion)
 		{
 			transform.position += motion;
 			velocity = Time.deltaTime > 0f ? motion / Time.deltaTime : Vector3.zero;
-			return collisionFlags = CollisionFlags.None;
+			return CollisionFlags.None;
 		}
 	}
 
@@ -59,15 +56,13 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;
-		public float mass = 1f;
-		public bool isKinematic;
 		// An impulse away from the explosion, falling off with distance, and lifted by upwardsModifier.
 		public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier)
 		{
 			Vector3 from = explosionPosition - Vector3.up * upwardsModifier;
 			Vector3 d = transform.position - from;
 			float falloff = explosionRadius > 0f ? 1f - Mathf.Clamp01((transform.position - explosionPosition).magnitude / explosionRadius) : 1f;
-			if (!isKinematic) velocity += d.normalized * (explosionForce * falloff / mass);
+			velocity += d.normalized * explosionForce * falloff;
 		}
 	}
 

@@ -37,13 +37,9 @@ namespace UnityEngine
 		static bool Held(Dictionary<object, bool> held, object name) => held.TryGetValue(name, out bool h) && h;
 
 		public static float GetAxis(string axisName) => axes.TryGetValue(axisName, out float v) ? v : 0f;
-		public static float GetAxisRaw(string axisName) => Math.Sign(GetAxis(axisName));
 		public static bool GetButton(string buttonName) => Held(buttons, buttonName);
 		public static bool GetButtonDown(string buttonName) => down.Contains(buttonName) && buttons.ContainsKey(buttonName);
-		public static bool GetButtonUp(string buttonName) => up.Contains(buttonName) && buttons.ContainsKey(buttonName);
-		public static bool GetKey(KeyCode key) => Held(keys, key);
 		public static bool GetKeyDown(KeyCode key) => down.Contains(key);
-		public static bool GetMouseButton(int button) => Held(mouse, button);
 		public static bool GetMouseButtonDown(int button) => down.Contains(button) && mouse.ContainsKey(button);
 	}
 
@@ -53,20 +49,15 @@ namespace UnityEngine
 		static readonly Dictionary<string, object> prefs = new Dictionary<string, object>();
 		public static void SetInt(string key, int value) => prefs[key] = value;
 		public static void SetFloat(string key, float value) => prefs[key] = value;
-		public static void SetString(string key, string value) => prefs[key] = value;
 		public static int GetInt(string key, int defaultValue = 0) => prefs.TryGetValue(key, out var v) && v is int i ? i : defaultValue;
 		public static float GetFloat(string key, float defaultValue = 0f) => prefs.TryGetValue(key, out var v) && v is float f ? f : defaultValue;
-		public static string GetString(string key, string defaultValue = "") => prefs.TryGetValue(key, out var v) && v is string s ? s : defaultValue;
 		public static bool HasKey(string key) => prefs.ContainsKey(key);
-		public static void DeleteKey(string key) => prefs.Remove(key);
 		public static void DeleteAll() => prefs.Clear();
-		public static void Save() { }
 	}
 
 	public struct Resolution
 	{
-		public int width, height, refreshRate;
-		public override string ToString() => $"{width} x {height} @ {refreshRate}Hz";
+		public int width, height;
 	}
 
 	public enum FullScreenMode { ExclusiveFullScreen, FullScreenWindow, MaximizedWindow, Windowed }
@@ -75,7 +66,7 @@ namespace UnityEngine
 	{
 		// The display modes this stand-in offers, smallest first as Unity lists them.
 		public static Resolution[] resolutions => new[] { Mode(800, 600), Mode(1280, 720), Mode(1920, 1080) };
-		static Resolution Mode(int w, int h) => new Resolution { width = w, height = h, refreshRate = 60 };
+		static Resolution Mode(int w, int h) => new Resolution { width = w, height = h };
 		public static int width { get; private set; }
 		public static int height { get; private set; }
 		public static Resolution currentResolution => Mode(width, height);

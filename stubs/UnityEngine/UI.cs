@@ -12,9 +12,8 @@ namespace UnityEngine
 	{
 		public GUIStyleState normal = new GUIStyleState();
 		public TextAnchor alignment;
-		public int fontSize;
 		public GUIStyle() { }
-		public GUIStyle(GUIStyle other) { normal.textColor = other.normal.textColor; alignment = other.alignment; fontSize = other.fontSize; }
+		public GUIStyle(GUIStyle other) { normal.textColor = other.normal.textColor; alignment = other.alignment; }
 	}
 
 	public class GUISkin { public GUIStyle label = new GUIStyle(); }
@@ -68,8 +67,7 @@ namespace UnityEngine.UI
 	{
 		float v;
 		public float minValue, maxValue = 1f;
-		public bool wholeNumbers;
-		public float value { get => v; set { v = Mathf.Clamp(value, minValue, maxValue); if (wholeNumbers) v = Mathf.Round(v); } }
+		public float value { get => v; set => v = Mathf.Clamp(value, minValue, maxValue); }
 	}
 }
 
@@ -102,7 +100,6 @@ namespace UnityEngine.SceneManagement
 	{
 		internal int handle;
 		public string name { get; internal set; }
-		public bool IsValid() => handle != 0;
 	}
 
 	// A load happens at the end of the frame: the old scene's objects are destroyed, the new scene becomes active,
