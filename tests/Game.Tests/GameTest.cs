@@ -44,22 +44,6 @@ public abstract class GameTest
 
 	protected static void Wait(float seconds) => Host.Run(seconds);
 
-	// A 2D sound manager with its AudioSource.
-	protected static manager_sound2D SoundManager()
-	{
-		var sound = Add<manager_sound2D>("soundManager");
-		sound.gameObject.AddComponent<AudioSource>();
-		return sound;
-	}
-
-	// A fade image with its fade script.
-	protected static fade Fade()
-	{
-		var f = Add<fade>("fade");
-		f.gp = f.gameObject.AddComponent<Image>();
-		return f;
-	}
-
 	// The three layout prompts (keyboard, and two gamepads), each a Renderer.
 	protected static GameObject[] Buttons() => new[] { 0, 1, 2 }.Select(i => Obj("button" + i)).Select(b => { b.AddComponent<Renderer>(); return b; }).ToArray();
 

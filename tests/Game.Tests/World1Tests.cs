@@ -18,9 +18,8 @@ public class World1Tests : GameTest
 	// The objects every World 1 scene shares: sound manager with its clips, fade, layout prompts, the player.
 	void Scene()
 	{
-		snd = SoundManager();
-		foreach (var f in typeof(manager_sound2D).GetFields().Where(f => f.FieldType == typeof(AudioClip))) f.SetValue(snd, new AudioClip { name = f.Name });
-		fd = Fade();
+		snd = Scenes.SoundManager();
+		fd = Scenes.Fade();
 		btn = Buttons();
 		player = Obj("player").AddComponent<BoxCollider>();
 	}

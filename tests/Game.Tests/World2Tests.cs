@@ -11,7 +11,7 @@ public class World2Tests : GameTest
 
 	public World2Tests() { player = Obj("player").AddComponent<BoxCollider>(); }
 
-	GameObject Sound => sound ? sound : sound = SoundManager().gameObject;
+	GameObject Sound => sound ? sound : sound = Scenes.SoundManager().gameObject;
 
 	static GameObject Sounding(string name, Vector3 at = default)
 	{
@@ -326,7 +326,7 @@ public class World2Tests : GameTest
 		m.controller = Obj("controller");
 		m.cutsceneCamera = Obj("cutsceneCamera");
 		m.puzzleCamera = Sounding("puzzleCamera");
-		m.fade = Fade().gameObject;
+		m.fade = Scenes.Fade().gameObject;
 		m.audioGate = Sounding("audioGate");
 		m.audioLight = Sounding("audioLight");
 		return m;
@@ -415,7 +415,7 @@ public class World2Tests : GameTest
 		var p = Add<mistGarden_pillars>();
 		p.controller = Obj("controller");
 		p.controller.SetActive(false);
-		p.fade = Fade().gameObject;
+		p.fade = Scenes.Fade().gameObject;
 		p.puzzleCamera = Sounding("puzzleCamera");
 		p.soundManager = Sound;
 		Host.Frame();
@@ -563,7 +563,7 @@ public class World2Tests : GameTest
 	public void J33_FallingReloadsWorld3()
 	{
 		var r = Add<world3Respawn>();
-		r.fade = Fade().gameObject;
+		r.fade = Scenes.Fade().gameObject;
 		r.soundManager_ambience = Ambience();
 		Host.Frame();
 		Enter(r);
@@ -586,7 +586,7 @@ public class World2Tests : GameTest
 		altar.altarLight.AddComponent<Renderer>();
 		altar.soundManager = Sound;
 		var gate = Add<finalGate_Portal3>();
-		gate.fade = Fade().gameObject;
+		gate.fade = Scenes.Fade().gameObject;
 		gate.soundManager_ambience = Ambience();
 		Host.Frame();
 		Assert.False(altar.glasses.activeSelf);
@@ -607,7 +607,7 @@ public class World2Tests : GameTest
 		var gate = Add<finalGate>();
 		gate.levelToLoad = "World3";
 		gate.respawn = 2;
-		gate.fade = Fade().gameObject;
+		gate.fade = Scenes.Fade().gameObject;
 		gate.soundManager_ambience = Ambience();
 		Host.Frame();
 		Enter(gate);
