@@ -57,7 +57,7 @@ public class World1Tests : GameTest
 		{
 			Type t = f.FieldType;
 			object v = f.Name == "ui_button" ? btn : f.Name == "soundManager" ? snd.gameObject : f.Name == "fade" ? fd.gameObject
-				: f.Name.EndsWith("mbience") ? Ambience() : t == typeof(GameObject) ? Part(f.Name) : t == typeof(Transform) ? Part(f.Name).transform
+				: f.Name.EndsWith("mbience") ? Scenes.Ambience().gameObject : t == typeof(GameObject) ? Part(f.Name) : t == typeof(Transform) ? Part(f.Name).transform
 				: t == typeof(ParticleSystem) ? Part(f.Name).AddComponent<ParticleSystem>() : null;
 			if (v != null) f.SetValue(c, v);
 		}
@@ -69,13 +69,6 @@ public class World1Tests : GameTest
 		var g = Part(name);
 		g.SetActive(false);
 		return g;
-	}
-
-	static GameObject Ambience()
-	{
-		var a = Part("ambience").AddComponent<manager_soundAmbience>();
-		a.myAudioSource = a.GetComponent<AudioSource>();
-		return a.gameObject;
 	}
 
 	void Stay(Component c) => c.SendMessage("OnTriggerStay", player);

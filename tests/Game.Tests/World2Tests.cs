@@ -37,13 +37,6 @@ public class World2Tests : GameTest
 		Exit(c);
 	}
 
-	GameObject Ambience()
-	{
-		var a = Add<manager_soundAmbience>("ambience");
-		a.myAudioSource = a.gameObject.AddComponent<AudioSource>();
-		return a.gameObject;
-	}
-
 	// Gear temple
 
 	static gearTemple Temple(int blockAt)
@@ -564,7 +557,7 @@ public class World2Tests : GameTest
 	{
 		var r = Add<world3Respawn>();
 		r.fade = Scenes.Fade().gameObject;
-		r.soundManager_ambience = Ambience();
+		r.soundManager_ambience = Scenes.Ambience().gameObject;
 		Host.Frame();
 		Enter(r);
 		Assert.True(r.fade.GetComponent<fade>().fadeIn);
@@ -587,7 +580,7 @@ public class World2Tests : GameTest
 		altar.soundManager = Sound;
 		var gate = Add<finalGate_Portal3>();
 		gate.fade = Scenes.Fade().gameObject;
-		gate.soundManager_ambience = Ambience();
+		gate.soundManager_ambience = Scenes.Ambience().gameObject;
 		Host.Frame();
 		Assert.False(altar.glasses.activeSelf);
 		Interact(altar);
@@ -608,7 +601,7 @@ public class World2Tests : GameTest
 		gate.levelToLoad = "World3";
 		gate.respawn = 2;
 		gate.fade = Scenes.Fade().gameObject;
-		gate.soundManager_ambience = Ambience();
+		gate.soundManager_ambience = Scenes.Ambience().gameObject;
 		Host.Frame();
 		Enter(gate);
 		Assert.True(gate.fade.GetComponent<fade>().fadeIn);
