@@ -18,17 +18,16 @@ namespace UnityEngine
 	{
 		internal static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 		internal static readonly Dictionary<object, bool> buttons = new Dictionary<object, bool>(), keys = new Dictionary<object, bool>(), mouse = new Dictionary<object, bool>();
-		static readonly HashSet<object> down = new HashSet<object>(), up = new HashSet<object>();
+		static readonly HashSet<object> down = new HashSet<object>();
 		public static Vector3 mousePosition { get; internal set; }
 
 		internal static void Set(Dictionary<object, bool> held, object name, bool pressed)
 		{
 			held.TryGetValue(name, out bool was);
 			if (pressed && !was) down.Add(name);
-			if (!pressed && was) up.Add(name);
 			held[name] = pressed;
 		}
-		internal static void EndFrame() { down.Clear(); up.Clear(); }
+		internal static void EndFrame() => down.Clear();
 		internal static void Clear()
 		{
 			axes.Clear(); buttons.Clear(); keys.Clear(); mouse.Clear(); EndFrame();
@@ -38,9 +37,9 @@ namespace UnityEngine
 
 		public static float GetAxis(string axisName) => axes.TryGetValue(axisName, out float v) ? v : 0f;
 		public static bool GetButton(string buttonName) => Held(buttons, buttonName);
-		public static bool GetButtonDown(string buttonName) => down.Contains(buttonName) && buttons.ContainsKey(buttonName);
+		public static bool GetButtonDown(string buttonName) => down.Contains(buttonName);
 		public static bool GetKeyDown(KeyCode key) => down.Contains(key);
-		public static bool GetMouseButtonDown(int button) => down.Contains(button) && mouse.ContainsKey(button);
+		public static bool GetMouseButtonDown(int button) => down.Contains(button);
 	}
 
 	// Kept in memory for the host's run.
