@@ -121,7 +121,6 @@ namespace UnityEngine
 		public int playCount;
 		public bool Play() => Play("");
 		public bool Play(string animation) { lastPlayed = animation; playCount++; return true; }
-		public bool isPlaying => false;
 	}
 
 	public class AudioClip : Object { }
