@@ -8,8 +8,6 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public class Shader : Object { }
-
 	public class Material : Object
 	{
 		readonly Dictionary<string, object> properties = new Dictionary<string, object>();

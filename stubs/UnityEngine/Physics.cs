@@ -11,7 +11,6 @@ namespace UnityEngine
 		public Bounds(Vector3 center, Vector3 size) { this.center = center; extents = size * 0.5f; }
 		public Vector3 min => center - extents;
 		public Vector3 max => center + extents;
-		public Vector3 size => extents * 2f;
 		public bool Contains(Vector3 p) => p.x >= min.x && p.x <= max.x && p.y >= min.y && p.y <= max.y && p.z >= min.z && p.z <= max.z;
 	}
 
@@ -50,7 +49,6 @@ namespace UnityEngine
 	{
 		public Collider collider;
 		public GameObject gameObject => collider.gameObject;
-		public Transform transform => collider.transform;
 	}
 
 	public class Rigidbody : Component
@@ -71,7 +69,6 @@ namespace UnityEngine
 		public Collider collider;
 		public Vector3 point;
 		public float distance;
-		public Transform transform => collider?.transform;
 	}
 
 	public static class Physics
