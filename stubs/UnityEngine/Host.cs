@@ -50,7 +50,7 @@ namespace UnityEngine
 			RenderSettings.fogDensity = 0f;
 		}
 
-		// Advances one frame of dt seconds: Start, FixedUpdate, Update, coroutines, LateUpdate, camera callbacks, OnGUI.
+		// Advances one frame of dt seconds: Start, FixedUpdate, Update, coroutines, LateUpdate, camera callbacks (of started behaviours), OnGUI.
 		public static void Frame(float dt = 1f / 60f)
 		{
 			Time.frameCount++;
@@ -71,7 +71,7 @@ namespace UnityEngine
 			coroutines.RemoveAll(co => co.done);
 			Run("LateUpdate");
 			foreach (var cam in Camera.allCameras)
-				foreach (var b in cam.GetComponents<MonoBehaviour>().Where(b => b.isActiveAndEnabled)) Call(b, "OnPreCull");
+				foreach (var b in cam.GetComponents<MonoBehaviour>().Where(b => b.started && b.isActiveAndEnabled)) Call(b, "OnPreCull");
 			GUI.drawn.Clear();
 			Run("OnGUI");
 			Input.EndFrame();

@@ -106,10 +106,10 @@ namespace UnityEngine
 			Host.objects.Remove(this);
 		}
 
-		// A copy of this object with its components' fields and its children.
+		// A copy of this object with its components' fields and its children, awoken as a new object once all is copied.
 		internal GameObject Clone(Transform parent)
 		{
-			var copy = new GameObject(name) { tag = tag, active = active };
+			var copy = new GameObject(name) { tag = tag, active = false };
 			copy.transform.SetParent(parent, false);
 			copy.transform.localPosition = transform.localPosition;
 			copy.transform.localRotation = transform.localRotation;
@@ -117,9 +117,11 @@ namespace UnityEngine
 			foreach (var c in components.Skip(1))
 			{
 				var cc = copy.AddComponent(c.GetType());
-				foreach (var f in Host.Fields(c.GetType())) f.SetValue(cc, f.GetValue(c));
+				foreach (var f in Host.Fields(c.GetType()).Where(f => f.DeclaringType != typeof(Component) && f.DeclaringType != typeof(MonoBehaviour)))
+					f.SetValue(cc, f.GetValue(c));
 			}
 			foreach (Transform child in transform) child.gameObject.Clone(copy.transform);
+			copy.SetActive(active);
 			return copy;
 		}
 	}

@@ -241,6 +241,10 @@ public class ToolkitTests : GameTest
 		Build(-10);
 		var surface = Surface();
 		var reverse = surface.transform.GetChild(0).GetComponent<Renderer>();
+		var splash = Add<ParticleSystem>("splash").gameObject;
+		splash.AddComponent<Renderer>();
+		splash.AddComponent<FPCOceanTexMovementJS>();
+		swim.watersplashEffect = splash;
 		Host.Frame();
 		player.SendMessage("OnTriggerEnter", Water("Water"));
 		player.SendMessage("OnTriggerStay", Water("WaterTrigger"));
@@ -258,6 +262,10 @@ public class ToolkitTests : GameTest
 		Assert.True(FPCStatusJS.isSwimming && !FPCStatusJS.isDiving);
 		Assert.False(RenderSettings.fog || underwater.enabled || reverse.enabled);
 		Assert.True(lens.enabled);
+		var copy = player.transform.Cast<Transform>().Single(t => t.name == "splash").gameObject;
+		Host.Frame();
+		Assert.All(copy.GetComponents<Component>(), c => Assert.Same(copy, c.gameObject));
+		Assert.NotEqual(Vector2.zero, copy.GetComponent<Renderer>().material.mainTextureOffset);
 	}
 
 	[Fact]
@@ -383,19 +391,25 @@ public class ToolkitTests : GameTest
 	public void RefractionGrabsTheViewFlipsItWhenAskedAndBindsIt(bool flip)
 	{
 		Screen.SetResolution(64, 32, false);
-		var view = Add<Camera>("Main Camera");
-		view.transform.position = new Vector3(1, 2, 3);
-		var grab = view.gameObject.AddComponent<FPCBumpDistortPreCull>();
-		grab.renderers = new[] { Add<Renderer>("lens"), Add<Renderer>("underwater") };
+		Build();
+		swim.SwimEffectType = EffectType.Pro_Indie;
+		var errors = new StringWriter();
+		var stderr = Console.Error;
+		Console.SetError(errors);
+		Host.Frame();
+		var grab = cam.GetComponent<FPCBumpDistortPreCull>();
 		grab.flipVert = flip;
 		Host.Frame();
 		var first = grab.renderers[0].sharedMaterial.GetTexture("_GrabTexture");
 		Host.Frame();
+		Console.SetError(stderr);
+		Assert.Equal("", errors.ToString());
 		var tex = grab.renderers[0].sharedMaterial.GetTexture("_GrabTexture");
-		Assert.Same(tex, grab.renderers[1].sharedMaterial.GetTexture("_GrabTexture"));
+		Assert.Same(lens, grab.renderers[0]);
+		Assert.Same(tex, underwater.sharedMaterial.GetTexture("_GrabTexture"));
 		Assert.Equal((64, 32), (tex.width, tex.height));
 		Assert.Equal(flip, !ReferenceEquals(first, tex));
-		Assert.Equal(view.transform.position, GameObject.Find("RefractCamera").transform.position);
+		Assert.Equal(cam.transform.position, GameObject.Find("RefractCamera").transform.position);
 	}
 
 	// J41
