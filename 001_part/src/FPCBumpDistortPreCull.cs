@@ -50,7 +50,7 @@ public class FPCBumpDistortPreCull : MonoBehaviour {
 			renderers[i].sharedMaterial.SetTexture("_GrabTexture", tex);
 	}
 	/// <summary>
-	/// Mirrors left to right: column i is written to column width - i - 1.
+	/// Mirrors left to right: column i is written to column width - i - 1. The original is destroyed.
 	/// </summary>
 	public Texture2D FlipVertical(Texture2D original){
         Texture2D flipped = new Texture2D(original.width, original.height);
@@ -62,10 +62,11 @@ public class FPCBumpDistortPreCull : MonoBehaviour {
             }
         }
         flipped.Apply();
+        Destroy(original);
         return flipped;
     }
 	/// <summary>
-	/// Mirrors top to bottom: row j is written to row height - j - 1.
+	/// Mirrors top to bottom: row j is written to row height - j - 1. The original is destroyed.
 	/// </summary>
 	public Texture2D FlipHorizontal(Texture2D original){
         Texture2D flipped = new Texture2D(original.width, original.height);
@@ -77,6 +78,7 @@ public class FPCBumpDistortPreCull : MonoBehaviour {
             }
         }
         flipped.Apply();
+        Destroy(original);
         return flipped;
     }
 }

@@ -59,12 +59,15 @@ public class FPCFlyStatusGUIJS : MonoBehaviour {
 			if (!showFPCProFlyStatusWindow)
 				return;
 			
-			// The cursor is hidden whenever the window is suppressed while not flying, even when
-			// manageMouseCursor is off.
+			// When manageMouseCursor is set, the cursor is hidden while the window is suppressed
+			// when not flying, and shown again with the window.
 			if ( showOnlyWhenFlying && !FPCStatusJS.isFlying ) {
-				cursorMngr.ShowCursor = false;
+				if (manageMouseCursor)
+					cursorMngr.ShowCursor = false;
 				return;
 			}
+			if (manageMouseCursor)
+				cursorMngr.ShowCursor = true;
 
         	// Built on the first OnGUI call because GUI.skin is only usable inside OnGUI, then
         	// reused.

@@ -137,6 +137,8 @@ public class FPCSwimJS : MonoBehaviour
   private FPCSliderFaderJS SwimScript;
   private bool canSprintPrev = true;
   private float gravityInternalTime;
+  // the part of the Linear swim speed that builds up toward maxSpeed, kept from frame to frame
+  private float linearSpeedGain;
 
   #region Debug variables
   private bool showDebug;
@@ -214,9 +216,11 @@ public class FPCSwimJS : MonoBehaviour
     {
       dirtyLensEffectScript.isWaterDrop = isWaterDrop ? true : false;
       dirtyLensEffectScript.SetFadeTime(waterDropFadeTime);
-      dirtyLensAnimatedScript.SetFadeTime(waterDropFadeTime);
+      if (dirtyLensAnimatedScript != null)
+        dirtyLensAnimatedScript.SetFadeTime(waterDropFadeTime);
     }
 
+    if (dirtyLensEffectScript != null && underwaterPlane != null)
     switch (SwimEffectType)
     {
       // That was easy!
@@ -356,7 +360,7 @@ public class FPCSwimJS : MonoBehaviour
     if (swimInternalTime == 0 && Time.time >= healthInternalTime)
     {
       // health subtraction
-      FPCStatusJS.health = (int)(FPCStatusJS.health - healthSubtract * Time.deltaTime);
+      FPCStatusJS.health = FPCStatusJS.health - healthSubtract;
       gameObject.BroadcastMessage("DrownHurt");
 
       if (FPCStatusJS.health < 0)
@@ -451,12 +455,14 @@ public class FPCSwimJS : MonoBehaviour
         if (FPCStatusJS.isRunning && swimSprint.canSprint)
         {
           // linear acceleration
-          swimSpeed = swimSprint.minSpeed + Mathf.Lerp(swimSpeed, swimSprint.maxSpeed, swimSprint.accelRatio * Time.deltaTime);
+          linearSpeedGain = Mathf.Lerp(linearSpeedGain, swimSprint.maxSpeed, swimSprint.accelRatio * Time.deltaTime);
+          swimSpeed = swimSprint.minSpeed + linearSpeedGain;
         }
         else
         {
           // linear acceleration
-          swimSpeed = swim.minSpeed + Mathf.Lerp(swimSpeed, swim.maxSpeed, swim.accelRatio * Time.deltaTime);
+          linearSpeedGain = Mathf.Lerp(linearSpeedGain, swim.maxSpeed, swim.accelRatio * Time.deltaTime);
+          swimSpeed = swim.minSpeed + linearSpeedGain;
         }
         break;
       case SwimType.Strokes:

@@ -16,6 +16,9 @@ public class FPCTerrainTextureDetector : MonoBehaviour
     // calculate which splat map cell the worldPos falls within (ignoring y)
     int mapX = (int)(((worldPos.x - terrainPos.x) / terrainData.size.x) * terrainData.alphamapWidth);
     int mapZ = (int)(((worldPos.z - terrainPos.z) / terrainData.size.z) * terrainData.alphamapHeight);
+    // a position on the far edge or outside the terrain reads its nearest border cell
+    mapX = Mathf.Clamp(mapX, 0, terrainData.alphamapWidth - 1);
+    mapZ = Mathf.Clamp(mapZ, 0, terrainData.alphamapHeight - 1);
     // get the splat data for this cell as a 1x1xN 3d array (where N = number of
     // textures)
     float[,,] splatmapData = terrainData.GetAlphamaps(mapX, mapZ, 1, 1);

@@ -56,6 +56,8 @@ public virtual     void OnMouseExit()
     
 public virtual     IEnumerator OnMouseDown()
     {
+        if (manager_state.gameState != 6)
+            yield break;
         manager_state.gameState = 5;
         if (doorState == 0)
         {

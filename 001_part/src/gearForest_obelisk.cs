@@ -26,10 +26,10 @@ public class gearForest_obelisk : MonoBehaviour {
 		
 		if (yRotation < obeliskRotation)
 		yRotation += rotationSpeed * Time.deltaTime;
-		else if (obeliskRotation == 360)
+		else if (obeliskRotation >= 360)
 		{
-		obeliskRotation = 0;
-		yRotation = 0;
+		obeliskRotation -= 360;
+		yRotation = obeliskRotation;
 		}
 		
 		obelisk.transform.localRotation = Quaternion.Euler(0, yRotation, 0);

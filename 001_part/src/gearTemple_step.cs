@@ -77,6 +77,8 @@ public class gearTemple_step : MonoBehaviour {
 	IEnumerator Descend()
 	{
 	yield return new WaitForSeconds(5.5f);
+	if (state == 0)
+	yield break;
 	GetComponent<Animation>().Play("Descend");
 	GetComponent<AudioSource>().Play();
 	isPlayingAnimation = true;

@@ -23,14 +23,16 @@ public class intro : MonoBehaviour {
 			PlayerPrefs.SetInt ("firstRun", 1);
 		}
 
-		if (Screen.currentResolution.width != resolutions[PlayerPrefs.GetInt ("resolution")].width) {
+		int resolution = Mathf.Min (PlayerPrefs.GetInt ("resolution"), resolutions.Length - 1);
+
+		if (Screen.currentResolution.width != resolutions[resolution].width) {
 
 			if (PlayerPrefs.GetInt ("fullscreen") == 1) {
 
-				Screen.SetResolution (resolutions [PlayerPrefs.GetInt ("resolution")].width, resolutions [PlayerPrefs.GetInt ("resolution")].height, true);
+				Screen.SetResolution (resolutions [resolution].width, resolutions [resolution].height, true);
 			} else {
 
-				Screen.SetResolution (resolutions [PlayerPrefs.GetInt ("resolution")].width, resolutions [PlayerPrefs.GetInt ("resolution")].height, false);
+				Screen.SetResolution (resolutions [resolution].width, resolutions [resolution].height, false);
 			}
 		}
 

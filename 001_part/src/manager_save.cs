@@ -130,7 +130,7 @@ public class manager_save : MonoBehaviour
 			PlayerPrefs.DeleteAll();
 		}
 		Resolution[] array = Screen.resolutions;
-		resolution = PlayerPrefs.GetInt("resolution");
+		resolution = Mathf.Min(PlayerPrefs.GetInt("resolution"), array.Length - 1);
 		fullscreen = PlayerPrefs.GetInt("fullscreen");
 		vsync = PlayerPrefs.GetInt("vsync");
 		language = PlayerPrefs.GetInt("language");

@@ -30,6 +30,7 @@ public class sundial : MonoBehaviour {
 	public virtual void Start () {
 		if(PlayerPrefs.GetInt("gardenSundialComplete") == 1) {
 			sundialRotation = -30;
+			y = -30;
 			transform.localRotation = Quaternion.Euler(0, -30, 0);
 			glassesDoor.GetComponent<Animation>().Play("Open");
 			glassesDoor.GetComponent<AudioSource>().Play();

@@ -32,7 +32,7 @@ public class world2_torch : MonoBehaviour {
 				gameObject.GetComponent<AudioSource>().volume += 0.4f * Time.deltaTime;
 		} else {
 			if(speed > 0)
-				speed -= 0.8f * Time.deltaTime;
+				speed = Mathf.Max(0, speed - 0.8f * Time.deltaTime);
 
 			if(gameObject.GetComponent<AudioSource>().isPlaying && gameObject.GetComponent<AudioSource>().volume == 0)
 				gameObject.GetComponent<AudioSource>().Stop();

@@ -18,6 +18,9 @@ namespace UnityEngine
 		public override int GetHashCode() => base.GetHashCode();
 		public override string ToString() => name;
 
+		// An asset such as a texture: from now on it compares equal to null.
+		public static void Destroy(Object obj) => obj.destroyed = true;
+
 		public static Object Instantiate(Object original)
 		{
 			if (original is GameObject go) return go.Clone(go.transform.parent);

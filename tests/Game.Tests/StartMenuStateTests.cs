@@ -47,15 +47,17 @@ public class StartMenuStateTests : GameTest
 		Assert.Equal("MainMenu", SceneName);
 	}
 
-	[Fact]
-	public void Intro_on_a_later_run_keeps_the_saved_settings()
+	[Theory, InlineData(0, 800), InlineData(5, 1920)]
+	public void Intro_on_a_later_run_keeps_the_saved_settings(int resolution, int width)
 	{
-		Prefs(("firstRun", 1), ("resolution", 0), ("fullscreen", 0));
+		Prefs(("firstRun", 1), ("resolution", resolution), ("fullscreen", 0));
 		PlayerPrefs.SetFloat("sensitivity", 2f);
 		Scenes.Intro();
 		Host.Frame();
-		Assert.Equal((0, 2f), (PlayerPrefs.GetInt("resolution"), PlayerPrefs.GetFloat("sensitivity")));
-		Assert.Equal((800, false), (Screen.width, Screen.fullScreen));
+		Assert.Equal((resolution, 2f), (PlayerPrefs.GetInt("resolution"), PlayerPrefs.GetFloat("sensitivity")));
+		Assert.Equal((width, false), (Screen.width, Screen.fullScreen));
+		Wait(1.1f);
+		Assert.Equal("MainMenu", SceneName);
 	}
 
 	[Theory]
@@ -361,14 +363,14 @@ public class StartMenuStateTests : GameTest
 	}
 
 	[Theory]
-	[InlineData(0, 10)]
-	[InlineData(3, 3)]
-	public void Save_manager_loads_settings_and_progress_and_keeps_the_resolution(int telescope, int expected)
+	[InlineData(0, 10, 0, 800)]
+	[InlineData(3, 3, 5, 1920)]
+	public void Save_manager_loads_settings_and_progress_and_keeps_the_resolution(int telescope, int expected, int resolution, int width)
 	{
 		QualitySettings.shadows = ShadowQuality.All;
 		QualitySettings.vSyncCount = 1;
 		AudioListener.volume = 1f;
-		Prefs(("resolution", 0), ("shadows", 0), ("vsync", 0), ("gotGlasses", 1), ("checkpoint", 4), ("artifact3Location", 2), ("telescopePosition", telescope));
+		Prefs(("resolution", resolution), ("shadows", 0), ("vsync", 0), ("gotGlasses", 1), ("checkpoint", 4), ("artifact3Location", 2), ("telescopePosition", telescope));
 		PlayerPrefs.SetFloat("volume", 0.4f);
 		PlayerPrefs.SetFloat("energyRecoveryBonus", 0.2f);
 		Add<manager_save>();
@@ -376,10 +378,10 @@ public class StartMenuStateTests : GameTest
 		Assert.Equal((ShadowQuality.Disable, 0, 0.4f), (QualitySettings.shadows, QualitySettings.vSyncCount, AudioListener.volume));
 		Assert.Equal((1, 4, 2, 0.2f), (manager_save.gotGlasses, manager_save.checkpoint, manager_save.artifact3Location, manager_save.energyRecoveryBonus));
 		Assert.Equal((expected, expected, 1, 1), (manager_save.telescopePosition, PlayerPrefs.GetInt("telescopePosition"), PlayerPrefs.GetInt("gearBlockPosition"), manager_save.gardenSphereLocation));
-		Assert.Equal((800, false), (Screen.width, Screen.fullScreen));
-		Screen.SetResolution(1920, 1080, true);
+		Assert.Equal((width, false), (Screen.width, Screen.fullScreen));
+		Screen.SetResolution(1024, 768, true);
 		Host.Frame();
-		Assert.Equal((800, false), (Screen.width, Screen.fullScreen));
+		Assert.Equal((width, false), (Screen.width, Screen.fullScreen));
 	}
 
 	[Fact]

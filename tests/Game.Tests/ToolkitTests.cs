@@ -273,6 +273,7 @@ public class ToolkitTests : GameTest
 	{
 		Build(-10);
 		swim.diveTime = 1;
+		swim.healthSubtract = 10;
 		var surface = Surface();
 		Wait(0.5f);
 		surface.SendMessage("OnTriggerEnter", cam.GetComponent<Collider>());
@@ -282,7 +283,7 @@ public class ToolkitTests : GameTest
 		Wait(2.6f);
 		Assert.Equal(0f, swim.SwimGUI.value);
 		Assert.Equal(1f, Alpha(swim.SwimGUI));
-		Assert.InRange(FPCStatusJS.health, 96, 98);
+		Assert.InRange(FPCStatusJS.health, 60, 80);
 		Assert.Same(sounds.drownHurtClip, sounds.waterAS.lastOneShot);
 	}
 
@@ -301,6 +302,22 @@ public class ToolkitTests : GameTest
 		}
 		Assert.False(FPCStatusJS.isSwimming);
 		Assert.True(motor.enabled);
+	}
+
+	[Fact]
+	public void LinearSwimmingSpeedsUpFromMinimumTowardMinimumPlusMaximum()
+	{
+		Build(-10);
+		Host.Frame();
+		player.SendMessage("OnTriggerStay", Water("WaterTrigger"));
+		Host.SetAxis("Vertical", 1);
+		Wait(1);
+		float first = player.transform.position.z;
+		Wait(2);
+		float before = player.transform.position.z;
+		Wait(1);
+		Assert.InRange(first, 2.5f, 3.5f);
+		Assert.InRange(player.transform.position.z - before, 3.9f, 4f);
 	}
 
 	[Theory, InlineData(false), InlineData(true)]
@@ -409,6 +426,7 @@ public class ToolkitTests : GameTest
 		Assert.Same(tex, underwater.sharedMaterial.GetTexture("_GrabTexture"));
 		Assert.Equal((64, 32), (tex.width, tex.height));
 		Assert.Equal(flip, !ReferenceEquals(first, tex));
+		Assert.Equal(flip, first == null);
 		Assert.Equal(cam.transform.position, GameObject.Find("RefractCamera").transform.position);
 	}
 
@@ -430,6 +448,8 @@ public class ToolkitTests : GameTest
 		var spot = new Vector3(125, 7, 215);
 		Assert.Equal(new[] { 0.2f, 0.3f, 0.5f }, FPCTerrainTextureDetector.GetTextureMix(spot));
 		Assert.Equal(2, FPCTerrainTextureDetector.GetMainTexture(spot));
+		Assert.Equal(0, FPCTerrainTextureDetector.GetMainTexture(new Vector3(140, 0, 240)));
+		Assert.Equal(0, FPCTerrainTextureDetector.GetMainTexture(new Vector3(90, 0, 190)));
 	}
 
 	// J42

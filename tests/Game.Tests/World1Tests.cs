@@ -388,6 +388,9 @@ public class World1Tests : GameTest
 		var maze = W<garden_maze>();
 		var d = W<garden_door>();
 		Host.Frame();
+		Click(d);
+		Wait(2.1f);
+		Assert.Equal((0, 0), (Anim(d.door).playCount, State));
 		manager_state.gameState = 6;
 		Host.Press("Interact");
 		d.SendMessage("OnMouseOver");

@@ -155,6 +155,23 @@ public class World2Tests : GameTest
 	}
 
 	[Fact]
+	public void J29_StepTurnedAwayBeforeItDescendsStaysRaised()
+	{
+		var t = Temple(1);
+		var lever = Lever(t);
+		var other = Lever(t);
+		var step = TempleStep(5, 4);
+		step.isAnimated = step.innerCircleSymbol = true;
+		step.circleRotation = 90f;
+		Host.Frame();
+		Interact(lever);
+		Wait(1f);
+		Interact(other);
+		Wait(10f);
+		Assert.Equal(("Rise", 1), (Anim(step.gameObject).lastPlayed, Anim(step.gameObject).playCount));
+	}
+
+	[Fact]
 	public void J29_J30_GearArtifactPlacedOnForestAltarSavesSecretAndOpensSecretGate()
 	{
 		var templeAltar = Altar(true, false);
@@ -254,6 +271,7 @@ public class World2Tests : GameTest
 
 	[Theory]
 	[InlineData(4, 1)]
+	[InlineData(8, 1)]
 	[InlineData(1, 0)]
 	public void J30_GateNeedsObelisk3BackAt0(int obelisk3Turns, int gatePlays)
 	{
