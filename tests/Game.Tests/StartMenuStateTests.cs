@@ -5,7 +5,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// Start, menus, settings, save, player and game state (jobs J1-J16).
+// Start, menus, settings, save, player and game state.
 public class StartMenuStateTests : GameTest
 {
 	static string SceneName => SceneManager.GetActiveScene().name;

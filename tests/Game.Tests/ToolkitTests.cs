@@ -85,7 +85,7 @@ public class ToolkitTests : GameTest
 		Host.Release(key);
 	}
 
-	// J35
+	// Fly
 	[Fact]
 	public void FlyTogglesRocketFlightThatDrainsFuelRollsTheCameraAndFadesTheBar()
 	{
@@ -198,7 +198,7 @@ public class ToolkitTests : GameTest
 		Assert.False(FPCStatusJS.isFlying || fly.isActive || motor.enabled);
 	}
 
-	// J36
+	// Fly status window
 	[Fact]
 	public void FlyStatusWindowShowsTheModeItsToolbarSetsAndF8HidesItWithTheCursor()
 	{
@@ -234,7 +234,7 @@ public class ToolkitTests : GameTest
 		Assert.Equal(1.5f, fly.gravity);
 	}
 
-	// J37
+	// Swim and dive
 	[Fact]
 	public void WaterSwitchesSwimmingAndDivingWithFogAndPlanes()
 	{
@@ -332,7 +332,7 @@ public class ToolkitTests : GameTest
 		Assert.Equal(allowed, player.transform.position.z < -0.5f);
 	}
 
-	// J38
+	// Status and info windows
 	[Fact]
 	public void StatusAndInfoWindowsShowTheFlagsCountTimesAndJumpsUntilF6()
 	{
@@ -352,7 +352,7 @@ public class ToolkitTests : GameTest
 		Assert.Empty(Host.drawnLabels);
 	}
 
-	// J39
+	// Bars and overlays
 	[Fact]
 	public void VariableBarSizesToItsValueAndFadesWithItsBackingBar()
 	{
@@ -403,7 +403,7 @@ public class ToolkitTests : GameTest
 		Assert.False(shown.enabled);
 	}
 
-	// J40
+	// Refraction
 	[Theory, InlineData(false), InlineData(true)]
 	public void RefractionGrabsTheViewFlipsItWhenAskedAndBindsIt(bool flip)
 	{
@@ -430,7 +430,7 @@ public class ToolkitTests : GameTest
 		Assert.Equal(cam.transform.position, GameObject.Find("RefractCamera").transform.position);
 	}
 
-	// J41
+	// Terrain texture
 	[Fact]
 	public void TerrainDetectorGivesTheMixAndMainTextureAtAPosition()
 	{
@@ -452,7 +452,7 @@ public class ToolkitTests : GameTest
 		Assert.Equal(0, FPCTerrainTextureDetector.GetMainTexture(new Vector3(90, 0, 190)));
 	}
 
-	// J42
+	// Gamepad cursor
 	struct POINT { public int x, y; }
 	[DllImport("user32.dll")] static extern int GetCursorPos(out POINT point);
 
@@ -475,7 +475,7 @@ public class ToolkitTests : GameTest
 		else Assert.Equal((7, 7), (p.x, p.y));
 	}
 
-	// J43
+	// Screenshot
 	[Fact]
 	public void ScreenshotIsWrittenAtTheScale()
 	{
@@ -486,7 +486,7 @@ public class ToolkitTests : GameTest
 		Assert.Equal((Screen.width * 2, Screen.height * 2), (BinaryPrimitives.ReadInt32BigEndian(png.AsSpan(16)), BinaryPrimitives.ReadInt32BigEndian(png.AsSpan(20))));
 	}
 
-	// J44
+	// Caught object
 	public class Holder : MonoBehaviour
 	{
 		public int drops;

@@ -5,7 +5,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// World 1 puzzles (J17-J28): each scene object is a real class with its public fields wired as the scene does.
+// World 1 puzzles: each scene object is a real class with its public fields wired as the scene does.
 public class World1Tests : GameTest
 {
 	manager_sound2D snd;
@@ -87,7 +87,7 @@ public class World1Tests : GameTest
 	static int State => manager_state.gameState;
 
 	[Fact]
-	public void J17_JournalPickup()
+	public void JournalPickup()
 	{
 		manager_save.layout = 1;
 		var j = W<journal>();
@@ -104,7 +104,7 @@ public class World1Tests : GameTest
 	}
 
 	[Fact]
-	public void J18_GlassesPickup()
+	public void GlassesPickup()
 	{
 		manager_save.layout = 2;
 		var g = W<glasses>();
@@ -121,7 +121,7 @@ public class World1Tests : GameTest
 	}
 
 	[Fact]
-	public void J19_TelescopeMovesToTheChosenPosition()
+	public void TelescopeMovesToTheChosenPosition()
 	{
 		var cam = Obj("camera");
 		cam.tag = "MainCamera";
@@ -191,7 +191,7 @@ public class World1Tests : GameTest
 	moon_interactable2 Socket(moon_gate g, int id) => W<moon_interactable2>(s => { s.puzzleManager = g.gameObject; s.stoneID = id; });
 
 	[Fact]
-	public void J20_MoonGateOpensWithStonesInSockets4_6_9_15()
+	public void MoonGateOpensWithStonesInSockets4_6_9_15()
 	{
 		var g = Gate();
 		int[] ids = { 4, 6, 9, 15 };
@@ -285,7 +285,7 @@ public class World1Tests : GameTest
 	garden_gate GardenGate() => W<garden_gate>(x => x.compass = Hidden("compass"));
 
 	[Fact]
-	public void J21_CompassOpensTheGardenGate()
+	public void CompassOpensTheGardenGate()
 	{
 		var pc = W<panel_compass>();
 		var needle = W<compass>(x => x.target = Obj("target").transform);
@@ -319,7 +319,7 @@ public class World1Tests : GameTest
 		ids.Select(i => W<garden_pillar>(p => { p.pillarID = i; p.puzzleManager = pp.gameObject; })).ToArray();
 
 	[Fact]
-	public void J22_GardenPillarsAllLitOpenTheDoor()
+	public void GardenPillarsAllLitOpenTheDoor()
 	{
 		var pp = W<garden_pillars>();
 		var pl = Pillars(pp, 1, 2, 3, 4, 5);
@@ -421,7 +421,7 @@ public class World1Tests : GameTest
 	}
 
 	[Fact]
-	public void J23_SphereOnPanel5AndSundialAtMinus30OpenTheGlassesDoor()
+	public void SphereOnPanel5AndSundialAtMinus30OpenTheGlassesDoor()
 	{
 		manager_save.gardenSphereLocation = 1;
 		var ps = SpherePanels();
@@ -527,7 +527,7 @@ public class World1Tests : GameTest
 		W<windmill_weight_interactable>(i => { i.windmill = w.gameObject; i.windmillStone = stone; i.stoneID = id; });
 
 	[Fact]
-	public void J24_WindmillOfWeight()
+	public void WindmillOfWeight()
 	{
 		var w = Weight(x => { x.stone1Rotation = 300; x.stone2Rotation = 240; x.stone3Rotation = 300; });
 		var s1 = WeightStone(w, 1, w.stone1);
@@ -590,7 +590,7 @@ public class World1Tests : GameTest
 	}
 
 	[Fact]
-	public void J25_WindmillOfFire()
+	public void WindmillOfFire()
 	{
 		manager_save.windmillWeight = 1;
 		manager_save.gotGlasses = 1;
@@ -633,7 +633,7 @@ public class World1Tests : GameTest
 		Enumerable.Range(1, 4).Select(i => W<panel_openTemple>(p => p.panelID = i)).ToArray());
 
 	[Fact]
-	public void J26_FourArtifactsOpenTheTemple()
+	public void FourArtifactsOpenTheTemple()
 	{
 		var (a, weights, panels) = Temple();
 		Host.Frame();
@@ -710,7 +710,7 @@ public class World1Tests : GameTest
 	chest Chest(string trial) => W<chest>(c => c.trialID = trial);
 
 	[Fact]
-	public void J27_ChestGivesTheEnergyBonus()
+	public void ChestGivesTheEnergyBonus()
 	{
 		var c = Chest("Trial3");
 		Host.Frame();
@@ -743,7 +743,7 @@ public class World1Tests : GameTest
 	}
 
 	[Fact]
-	public void J28_TrialEntranceLeadsToTheTrialAndIsBlockedOnceDone()
+	public void TrialEntranceLeadsToTheTrialAndIsBlockedOnceDone()
 	{
 		var e = W<trial_entrance>(x => { x.trialToLoad = "Trial2"; x.trialID = 2; });
 		Host.Frame();

@@ -84,7 +84,7 @@ public class World2Tests : GameTest
 	}
 
 	[Fact]
-	public void J29_StepNextToBlockMovesItToLocation37_OpensGateAndSavesCheckpoint9()
+	public void StepNextToBlockMovesItToLocation37_OpensGateAndSavesCheckpoint9()
 	{
 		var t = Temple(36);
 		var altar = Altar(true, false);
@@ -105,7 +105,7 @@ public class World2Tests : GameTest
 	[Theory]
 	[InlineData(false, 36)]
 	[InlineData(true, 30)]
-	public void J29_BlockMovesOnlyFromNeighbouringStepWhileHoldingGearArtifact(bool artifact, int blockAt)
+	public void BlockMovesOnlyFromNeighbouringStepWhileHoldingGearArtifact(bool artifact, int blockAt)
 	{
 		var t = Temple(blockAt);
 		var step = TempleStep(37, 36);
@@ -119,7 +119,7 @@ public class World2Tests : GameTest
 	}
 
 	[Fact]
-	public void J29_LeverTurnsInnerCircle90AndWrapsAt360()
+	public void LeverTurnsInnerCircle90AndWrapsAt360()
 	{
 		var t = Temple(1);
 		var lever = Lever(t);
@@ -136,7 +136,7 @@ public class World2Tests : GameTest
 	}
 
 	[Fact]
-	public void J29_StepDescendsOnlyWhenItsSymbolLinesUp_AndRisesWhenTurnedAway()
+	public void StepDescendsOnlyWhenItsSymbolLinesUp_AndRisesWhenTurnedAway()
 	{
 		var t = Temple(1);
 		var lever = Lever(t);
@@ -155,7 +155,7 @@ public class World2Tests : GameTest
 	}
 
 	[Fact]
-	public void J29_StepTurnedAwayBeforeItDescendsStaysRaised()
+	public void StepTurnedAwayBeforeItDescendsStaysRaised()
 	{
 		var t = Temple(1);
 		var lever = Lever(t);
@@ -172,7 +172,7 @@ public class World2Tests : GameTest
 	}
 
 	[Fact]
-	public void J29_J30_GearArtifactPlacedOnForestAltarSavesSecretAndOpensSecretGate()
+	public void GearArtifactPlacedOnForestAltarSavesSecretAndOpensSecretGate()
 	{
 		var templeAltar = Altar(true, false);
 		var forestAltar = Altar(false, true);
@@ -246,7 +246,7 @@ public class World2Tests : GameTest
 	}
 
 	[Fact]
-	public void J30_TruePillarsOpenWallsInTurn_ObelisksAt180_90_0_270OpenGateAndSaveCheckpoint10()
+	public void TruePillarsOpenWallsInTurn_ObelisksAt180_90_0_270OpenGateAndSaveCheckpoint10()
 	{
 		var f = Forest();
 		Host.Frame();
@@ -273,7 +273,7 @@ public class World2Tests : GameTest
 	[InlineData(4, 1)]
 	[InlineData(8, 1)]
 	[InlineData(1, 0)]
-	public void J30_GateNeedsObelisk3BackAt0(int obelisk3Turns, int gatePlays)
+	public void GateNeedsObelisk3BackAt0(int obelisk3Turns, int gatePlays)
 	{
 		var f = Forest();
 		Host.Frame();
@@ -287,7 +287,7 @@ public class World2Tests : GameTest
 	}
 
 	[Fact]
-	public void J30_FakePillarKeepsGroupIncompleteUntilSteppedOffAgain()
+	public void FakePillarKeepsGroupIncompleteUntilSteppedOffAgain()
 	{
 		var f = Forest();
 		var fake = Pillar(0, false);
@@ -367,7 +367,7 @@ public class World2Tests : GameTest
 	}
 
 	[Fact]
-	public void J31_CrystalsOnBothPillars_ArrowMovesThemTo16And5_GateCutsceneAndCheckpoint11()
+	public void CrystalsOnBothPillars_ArrowMovesThemTo16And5_GateCutsceneAndCheckpoint11()
 	{
 		var m = Garden();
 		var up = UpArrow(m);
@@ -393,7 +393,7 @@ public class World2Tests : GameTest
 	[Theory]
 	[InlineData(1)]
 	[InlineData(2)]
-	public void J31_GateNeedsBothCrystals(int pillar)
+	public void GateNeedsBothCrystals(int pillar)
 	{
 		var m = Garden();
 		var up = UpArrow(m);
@@ -407,7 +407,7 @@ public class World2Tests : GameTest
 	}
 
 	[Fact]
-	public void J31_ArrowOutsidePuzzleViewMovesNothing()
+	public void ArrowOutsidePuzzleViewMovesNothing()
 	{
 		var m = Garden();
 		var up = UpArrow(m);
@@ -421,7 +421,7 @@ public class World2Tests : GameTest
 	}
 
 	[Fact]
-	public void J31_BackEndsPillarPuzzle()
+	public void BackEndsPillarPuzzle()
 	{
 		var p = Add<mistGarden_pillars>();
 		p.controller = Obj("controller");
@@ -449,7 +449,7 @@ public class World2Tests : GameTest
 	}).ToArray();
 
 	[Fact]
-	public void J31_PlatformsRiseInOrderCarryingThePlayer()
+	public void PlatformsRiseInOrderCarryingThePlayer()
 	{
 		var controller = Obj("controller");
 		var ps = Platforms(controller);
@@ -469,7 +469,7 @@ public class World2Tests : GameTest
 	}
 
 	[Fact]
-	public void J31_PlatformEnteredOutOfOrderResetsSequence()
+	public void PlatformEnteredOutOfOrderResetsSequence()
 	{
 		var ps = Platforms(Obj("controller"));
 		Host.Frame();
@@ -486,7 +486,7 @@ public class World2Tests : GameTest
 	// World 2 mechanisms
 
 	[Fact]
-	public void J32_MovingPillarCarriesPlayer_ResetButtonSendsItBack()
+	public void MovingPillarCarriesPlayer_ResetButtonSendsItBack()
 	{
 		Add<world2>();
 		var pillar = Sounding("movingPillar").AddComponent<world2_movingPillar>();
@@ -512,7 +512,7 @@ public class World2Tests : GameTest
 	}
 
 	[Fact]
-	public void J32_PushedTorchReachesMazeEnd_CompletesAndSaves()
+	public void PushedTorchReachesMazeEnd_CompletesAndSaves()
 	{
 		var torch = Sounding("torch", new Vector3(0, 0, 400)).AddComponent<world2_torch>();
 		torch.targetLocation = Obj("mazeEnd").transform;
@@ -550,7 +550,7 @@ public class World2Tests : GameTest
 	[InlineData(2)]
 	[InlineData(3)]
 	[InlineData(4)]
-	public void J33_PanelLightsCrystalRaisesBridgeAndIsSavedPerPanel(int id)
+	public void PanelLightsCrystalRaisesBridgeAndIsSavedPerPanel(int id)
 	{
 		var p = World3Panel(id);
 		Host.Frame();
@@ -571,7 +571,7 @@ public class World2Tests : GameTest
 	}
 
 	[Fact]
-	public void J33_FallingReloadsWorld3()
+	public void FallingReloadsWorld3()
 	{
 		var r = Add<world3Respawn>();
 		r.fade = Scenes.Fade().gameObject;
@@ -586,7 +586,7 @@ public class World2Tests : GameTest
 	[Theory]
 	[InlineData(1, "Ending")]
 	[InlineData(2, "Portal3")]
-	public void J34_GlassesOnAltarDecideWhereFinalGateLeads(int interacts, string scene)
+	public void GlassesOnAltarDecideWhereFinalGateLeads(int interacts, string scene)
 	{
 		manager_save.gotGlasses = 1;
 		PlayerPrefs.SetInt("gotGlasses", 1);
@@ -613,7 +613,7 @@ public class World2Tests : GameTest
 	}
 
 	[Fact]
-	public void J34_FinalGateSavesRespawnAndLoadsNextScene()
+	public void FinalGateSavesRespawnAndLoadsNextScene()
 	{
 		var gate = Add<finalGate>();
 		gate.levelToLoad = "World3";
