@@ -61,8 +61,6 @@ public class gearForest : MonoBehaviour {
     }
 
     public virtual void Update () {
-		bool flag = true;
-
 		if(manager_save.gearForestSecret == 1 && !secretOpen)
         {
 			secretGate.GetComponent<Animation>().Play();
@@ -115,28 +113,28 @@ public class gearForest : MonoBehaviour {
 			stepComplete = false;
         }
 
-        if (journalComplete == flag && !wall1Enabled)
+        if (journalComplete && !wall1Enabled)
         {
             wall1.GetComponent<Animation>().Play();
             wall1.GetComponent<AudioSource>().Play();
 			wall1Enabled = true;
         }
 
-        if (wall1Complete == flag && !wall2Enabled)
+        if (wall1Complete && !wall2Enabled)
         {
             wall2.GetComponent<Animation>().Play();
             wall2.GetComponent<AudioSource>().Play();
 			wall2Enabled = true;
         }
 
-        if (wall2Complete == flag && !wall3Enabled)
+        if (wall2Complete && !wall3Enabled)
         {
             wall3.GetComponent<Animation>().Play();
             wall3.GetComponent<AudioSource>().Play();
 			wall3Enabled = true;
         }
 
-		if(journalComplete == flag && wall1Complete == flag && wall2Complete == flag && wall3Complete == flag && stepComplete == flag && manager_save.gearForestGateOpen == 0 && !playingAnimation)
+		if(journalComplete && wall1Complete && wall2Complete && wall3Complete && stepComplete && manager_save.gearForestGateOpen == 0 && !playingAnimation)
 		{
 			if(obelisk1.GetComponent<gearForest_obelisk>().obeliskRotation == 180 && obelisk2.GetComponent<gearForest_obelisk>().obeliskRotation == 90 && obelisk3.GetComponent<gearForest_obelisk>().obeliskRotation == 0 && obelisk4.GetComponent<gearForest_obelisk>().obeliskRotation == 270)
 			{

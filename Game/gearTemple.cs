@@ -42,9 +42,7 @@ public class gearTemple : MonoBehaviour {
 	}
 
 	public virtual void Update () {
-		bool flag = true;
-
-		if (canMove == flag && manager_state.gameState < 3)
+		if (canMove && manager_state.gameState < 3)
 			block.transform.position = Vector3.MoveTowards(block.transform.position, targetLocation[locationToMove].transform.position, 3 * Time.deltaTime);
 
 		if(lastPosition != block.transform.position) 
@@ -57,7 +55,7 @@ public class gearTemple : MonoBehaviour {
 			isMoving = false;
 		}
 
-		if (canMove == flag && isMoving == false) 
+		if (canMove && isMoving == false) 
 		{
 			manager_save.gearBlockPosition = locationToMove;
 			if(PlayerPrefs.GetInt("gearBlockPosition") != locationToMove)
@@ -109,7 +107,7 @@ public class gearTemple : MonoBehaviour {
 		innerCircle.transform.localRotation = Quaternion.Euler(0, innerCircleY, 0);
 		outerCircle.transform.localRotation = Quaternion.Euler(0, outerCircleY, 0);
 
-		if (isMoving == flag && manager_save.gearGateOpen == 0)
+		if (isMoving && manager_save.gearGateOpen == 0)
 		{
 			if(block.GetComponent<AudioSource>().volume < 1)
 				block.GetComponent<AudioSource>().volume = block.GetComponent<AudioSource>().volume + 2 * Time.deltaTime;
@@ -128,13 +126,13 @@ public class gearTemple : MonoBehaviour {
 
 
 
-		if(isMoving == flag && isPlayingParticles == false)
+		if(isMoving && isPlayingParticles == false)
 		{
 			crystalParticles.Play();
 			isPlayingParticles = true;
 		}
 
-		if(isMoving == false && isPlayingParticles == flag)
+		if(isMoving == false && isPlayingParticles)
 		{
 			crystalParticles.Stop();
 			isPlayingParticles = false;

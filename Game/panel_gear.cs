@@ -24,7 +24,6 @@ public class panel_gear : MonoBehaviour
 
 	public virtual void Start()
 	{
-		bool a = true;
 		ui_button[0].GetComponent<Renderer>().enabled = false;
 		ui_button[1].GetComponent<Renderer>().enabled = false;
 		ui_button[2].GetComponent<Renderer>().enabled = false;
@@ -32,29 +31,27 @@ public class panel_gear : MonoBehaviour
 		// whatever the inspector says; without it, holdingArtifact keeps its inspector value.
 		if (PlayerPrefs.GetInt("gearForestSecret") == 1)
 		{
-			if (isForest == a) holdingArtifact = true;
+			if (isForest) holdingArtifact = true;
 			else holdingArtifact = false;
 		}
 	}
 	public virtual void Update()
 	{
-		bool a = true;
-		if (holdingArtifact == a) artifact.SetActive(true);
+		if (holdingArtifact) artifact.SetActive(true);
 		else artifact.SetActive(false);
-		if (canInteract == a)
+		if (canInteract)
 		{
 			// These conditions repeat OnTriggerStay's except for gearForestSecret. The
 			// OnTriggerStay check alone keeps canInteract false after the forest placement.
-			if (manager_state.gotGearArtifact == 0 && manager_state.gameState < 3 && holdingArtifact == a && Input.GetButtonDown("Interact")) TakeArtifact();
+			if (manager_state.gotGearArtifact == 0 && manager_state.gameState < 3 && holdingArtifact && Input.GetButtonDown("Interact")) TakeArtifact();
 			else if (manager_state.gotGearArtifact == 1 && manager_state.gameState < 3 && holdingArtifact == false && Input.GetButtonDown("Interact")) PlaceArtifact();
 		}
 	}
 	public virtual void OnTriggerStay(Collider other)
 	{
-		bool a = true;
 		// The first case offers a take and the second a place; any other combination hides all
 		// three prompts.
-		if (manager_state.gotGearArtifact == 0 && manager_state.gameState < 3 && holdingArtifact == a && manager_save.gearForestSecret == 0)
+		if (manager_state.gotGearArtifact == 0 && manager_state.gameState < 3 && holdingArtifact && manager_save.gearForestSecret == 0)
 		{
 			ui_button[manager_save.layout].GetComponent<Renderer>().enabled = true;
 			canInteract = true;
@@ -90,14 +87,13 @@ public class panel_gear : MonoBehaviour
 	}
 	public virtual void PlaceArtifact()
 	{
-		bool a = true;
 		manager_state.gotGearArtifact = 0;
 		holdingArtifact = true;
 		canInteract = false;
 		soundManager.GetComponent<manager_sound2D>().ObjectPlace();
 		// Only a placement on the forest altar is saved; placements elsewhere write nothing to
 		// PlayerPrefs.
-		if (isForest == a)
+		if (isForest)
 		{
 			PlayerPrefs.SetInt("gearForestSecret", 1);
 			manager_save.gearForestSecret = 1;
