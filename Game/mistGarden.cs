@@ -56,14 +56,12 @@ public class mistGarden : MonoBehaviour {
 	
 	public void Update () {
 		
-		bool trueBool = true;
-		
 		pillar1.transform.position = Vector3.MoveTowards(pillar1.transform.position, steps1[pillar1Location].transform.position, 2 * Time.deltaTime);
 		pillar2.transform.position = Vector3.MoveTowards(pillar2.transform.position, steps2[pillar2Location].transform.position, 2 * Time.deltaTime);
 		
 		if (pillar1Location == 16) {
 			if (manager_state.gameState != 5) {
-		        if (pillar1.GetComponent<mistGarden_pillar>().holdingCrystal == trueBool) {
+		        if (pillar1.GetComponent<mistGarden_pillar>().holdingCrystal) {
 		            lightTrail1.SetActive(true);
 		            centerPillar1_crystal[0].SetActive(false);
 		            centerPillar1_crystal[1].SetActive(true);
@@ -79,7 +77,7 @@ public class mistGarden : MonoBehaviour {
         
         if (pillar2Location == 5) {
 			if (manager_state.gameState != 5) {
-		        if (pillar2.GetComponent<mistGarden_pillar>().holdingCrystal == trueBool) {
+		        if (pillar2.GetComponent<mistGarden_pillar>().holdingCrystal) {
 		            lightTrail2.SetActive(true);
 		            
 		            if (centerPillar2_state == 0 && manager_save.mistGardenGateOpen == 0) {
@@ -145,7 +143,7 @@ public class mistGarden : MonoBehaviour {
         
         if (pillar1Location == 16 && pillar2Location == 5 && manager_save.mistGardenGateOpen == 0) {
 			if (manager_state.gameState != 5) {
-				if (pillar1.GetComponent<mistGarden_pillar>().holdingCrystal == trueBool && pillar2.GetComponent<mistGarden_pillar>().holdingCrystal == trueBool) {
+				if (pillar1.GetComponent<mistGarden_pillar>().holdingCrystal && pillar2.GetComponent<mistGarden_pillar>().holdingCrystal) {
 					if (manager_state.gameState == 6) {
 			        	manager_state.gameState = 5;
 		        	}

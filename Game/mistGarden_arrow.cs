@@ -45,23 +45,21 @@ public virtual     void OnMouseExit()
     
 public virtual     void OnMouseDown()
     {
-        bool me = true;
-
         if (manager_state.gameState == 6)
         {
-            if (arrowUp == me)
+            if (arrowUp)
             {
                 StartCoroutine(puzzleManager.GetComponent<mistGarden>().MoveUp());
             }
-            if (arrowDown == me)
+            if (arrowDown)
             {
                 StartCoroutine(puzzleManager.GetComponent<mistGarden>().MoveDown());
             }
-            if (arrowRight == me)
+            if (arrowRight)
             {
                 StartCoroutine(puzzleManager.GetComponent<mistGarden>().MoveRight());
             }
-            if (arrowLeft == me)
+            if (arrowLeft)
             {
                 StartCoroutine(puzzleManager.GetComponent<mistGarden>().MoveLeft());
             }

@@ -55,8 +55,6 @@ public virtual     void Start()
     
 public virtual     void Update()
     {
-        bool me = true;
-        
         if (pillarID > 0)
         {
             if (lastPosition != gameObject.transform.position)
@@ -69,7 +67,7 @@ public virtual     void Update()
                 isMoving = false;
             }
 
-            if (isMoving == me)
+            if (isMoving)
             {
                 if (gameObject.GetComponent<AudioSource>().volume < 1)
                 {
@@ -95,7 +93,7 @@ public virtual     void Update()
         }
         if (pillarID == 0)
         {
-            if (holdingCrystal == me)
+            if (holdingCrystal)
             {
                 crystal.SetActive(true);
             }
@@ -106,7 +104,7 @@ public virtual     void Update()
         }
         if (pillarID == 1)
         {
-            if (holdingCrystal == me)
+            if (holdingCrystal)
             {
                 if (mistGarden.pillar1Location == 16 && manager_state.gameState != 5)
                 {
@@ -128,7 +126,7 @@ public virtual     void Update()
 
         if (pillarID == 2)
         {
-            if (holdingCrystal == me)
+            if (holdingCrystal)
             {
                 if (mistGarden.pillar2Location == 5 && manager_state.gameState != 5)
                 {
@@ -148,9 +146,9 @@ public virtual     void Update()
             }
         }
         
-        if (canInteract == me)
+        if (canInteract)
         {
-            if (manager_state.gotMistCrystal == 0 && manager_state.gameState < 3 && holdingCrystal == me)
+            if (manager_state.gotMistCrystal == 0 && manager_state.gameState < 3 && holdingCrystal)
             {
                 if (Input.GetButtonDown("Interact"))
                 {
@@ -166,9 +164,7 @@ public virtual     void Update()
     
 public virtual     void OnTriggerStay(Collider other)
     {
-        bool me = true;
-        
-        if (manager_state.gotMistCrystal == 0 && manager_state.gameState < 3 && holdingCrystal == me && pillarID == 0)
+        if (manager_state.gotMistCrystal == 0 && manager_state.gameState < 3 && holdingCrystal && pillarID == 0)
         {
             ui_button[manager_save.layout].GetComponent<Renderer>().enabled = true;
             canInteract = true;
