@@ -68,10 +68,9 @@ public virtual     void Update()
             }
         }
 
-        float _T1 = this.y_platform;
-        Vector3 _T2 = gameObject.transform.localPosition;
-        _T2.y = _T1;
-        gameObject.transform.localPosition = _T2;
+        Vector3 platformPosition = gameObject.transform.localPosition;
+        platformPosition.y = this.y_platform;
+        gameObject.transform.localPosition = platformPosition;
         
         if (platformID == mistGarden.platformEnabled)
         {
