@@ -28,31 +28,25 @@ public class portal3_altar:MonoBehaviour{
 			this.glasses.SetActive(true);
 			
 			if (altarLight.GetComponent<Renderer>().material.color.a < 1){
-				float newA;
 				Color newColor;
-				newA = (altarLight.GetComponent<Renderer>().material.color.a + (1 * Time.deltaTime));
 				newColor = altarLight.GetComponent<Renderer>().material.color;
-				newColor.a = newA;
+				newColor.a = altarLight.GetComponent<Renderer>().material.color.a + (1 * Time.deltaTime);
 				altarLight.GetComponent<Renderer>().material.color = newColor;
 			}
 		} else {
 			this.glasses.SetActive(false);
 			
 			if (altarLight.GetComponent<Renderer>().material.color.a > 0){
-				float newA;
 				Color newColor;
-				newA = (altarLight.GetComponent<Renderer>().material.color.a - (2 * Time.deltaTime));
 				newColor = altarLight.GetComponent<Renderer>().material.color;
-				newColor.a = newA;
+				newColor.a = altarLight.GetComponent<Renderer>().material.color.a - (2 * Time.deltaTime);
 				altarLight.GetComponent<Renderer>().material.color = newColor;
 			}
 			
 			if (altarLight.GetComponent<Renderer>().material.color.a < 0){
-				float newA;
 				Color newColor;
-				newA = 0;
 				newColor = altarLight.GetComponent<Renderer>().material.color;
-				newColor.a = newA;
+				newColor.a = 0;
 				altarLight.GetComponent<Renderer>().material.color = newColor;
 			}
 		}
