@@ -22,9 +22,7 @@ public virtual     void Start()
     
 public virtual     void Update()
     {
-        bool me = true;
-        
-        if (showMoon == me)
+        if (showMoon)
         {
             GetComponent<Renderer>().enabled = true;
         }

@@ -9,9 +9,7 @@ public class moonTrigger : MonoBehaviour
     
 public virtual     void OnTriggerEnter(Collider other)
     {
-        bool me = true;
-        
-        if (isTrue == me)
+        if (isTrue)
         {
             moon.showMoon = true;
         }

@@ -41,8 +41,6 @@ public class moon_gate : MonoBehaviour {
     
 	public void Update () {
 		
-		bool trueBool = true;
-		
 		if (manager_state.gotMoonStone == 0) {
 			puzzleCamera_stone.SetActive(false);
 		}
@@ -59,7 +57,7 @@ public class moon_gate : MonoBehaviour {
 			}
 		}
 		
-		if (manager_state.gameState == 6 && gateInteraction == trueBool) {
+		if (manager_state.gameState == 6 && gateInteraction) {
 			if (Input.GetButtonDown ("Back") || Input.GetMouseButtonDown(1)) {
 				StartCoroutine(EndPuzzle());
 			}

@@ -28,32 +28,30 @@ public class telescope : MonoBehaviour {
 	}
 
 	public virtual void Update () {
-		bool isTrue = true;
-
 		// Movement is detected by comparing the position with the previous frame's, so any frame
 		// without a position change counts as stopped.
 		if (lastPosition != ks.transform.position) {
-			isMoving = isTrue;
+			isMoving = true;
 			lastPosition = ks.transform.position;
 		} else {
 			isMoving = false;
 		}
 
-		if (isMoving == isTrue) {
+		if (isMoving) {
 			if(isPlayingAudio == false) {
 				ks.GetComponent<AudioSource>().Play();
 				isPlayingAudio = true;
 			}
 		}
 
-		if (isMoving == isTrue && isPlayingAudio == isTrue) {
+		if (isMoving && isPlayingAudio) {
 			// Volume rises by 3.5 per second and reaches full in about 0.29 seconds. AudioSource
 			// clamps volume to the 0 to 1 range.
 			if (ks.GetComponent<AudioSource>().volume < 1)
 				ks.GetComponent<AudioSource>().volume = ks.GetComponent<AudioSource>().volume + 3.5f * Time.deltaTime;
 		}
 
-		if (isMoving == false && isPlayingAudio == isTrue) {
+		if (isMoving == false && isPlayingAudio) {
 			// The clip stops only once the volume has reached 0, and the flag is cleared so the
 			// next movement restarts it.
 			if (ks.GetComponent<AudioSource>().volume > 0) {
@@ -64,7 +62,7 @@ public class telescope : MonoBehaviour {
 			}
 		}
 
-		if (canInteract == isTrue && manager_state.gameState < 3) {
+		if (canInteract && manager_state.gameState < 3) {
 			if(Input.GetButtonDown("Interact")) {
 				manager_state.gameState = 9;
 			}
