@@ -23,8 +23,7 @@ public class panel_compass : MonoBehaviour
 	}
 	public virtual void Update()
 	{
-		bool a = true;
-		if (canInteract == a && Input.GetButtonDown("Interact"))
+		if (canInteract && Input.GetButtonDown("Interact"))
 		{
 			manager_save.gotCompass = 1;
 			// Saving to PlayerPrefs right away keeps the pickup between sessions.

@@ -30,8 +30,7 @@ public class panel_moonStone : MonoBehaviour
 	}
 	public virtual void Update()
 	{
-		bool a = true;
-		if (canInteract == a && Input.GetButtonDown("Interact"))
+		if (canInteract && Input.GetButtonDown("Interact"))
 		{
 			// gotMoonStone is also changed by the moon gate sockets. After the stone goes into a
 			// socket, gotMoonStone is 0 while colectedMoonStone stays true, so neither branch
@@ -42,7 +41,7 @@ public class panel_moonStone : MonoBehaviour
 				colectedMoonStone = true;
 				soundManager.GetComponent<manager_sound2D>().ObjectTake();
 			}
-			else if (manager_state.gotMoonStone == 1 && colectedMoonStone == a)
+			else if (manager_state.gotMoonStone == 1 && colectedMoonStone)
 			{
 				manager_state.gotMoonStone = 0;
 				colectedMoonStone = false;
@@ -57,7 +56,7 @@ public class panel_moonStone : MonoBehaviour
 			ui_button[1].GetComponent<Renderer>().enabled = false;
 			ui_button[2].GetComponent<Renderer>().enabled = false;
 		}
-		if (colectedMoonStone == a) moonStone.SetActive(false);
+		if (colectedMoonStone) moonStone.SetActive(false);
 		else moonStone.SetActive(true);
 
 		// The lid follows moonGateOpen every frame; a value other than 0 or 1 leaves it as it was.
@@ -66,7 +65,6 @@ public class panel_moonStone : MonoBehaviour
 	}
 	public virtual void OnTriggerStay(Collider other)
 	{
-		bool a = true;
 		// There is no else branch, so failing conditions do not hide the prompt here; Update or
 		// OnTriggerExit does that.
 		if (manager_save.moonGateOpen == 0 && manager_state.gameState == 0)
@@ -76,7 +74,7 @@ public class panel_moonStone : MonoBehaviour
 				ui_button[manager_save.layout].GetComponent<Renderer>().enabled = true;
 				canInteract = true;
 			}
-			if (manager_state.gotMoonStone == 1 && colectedMoonStone == a)
+			if (manager_state.gotMoonStone == 1 && colectedMoonStone)
 			{
 				ui_button[manager_save.layout].GetComponent<Renderer>().enabled = true;
 				canInteract = true;
