@@ -35,10 +35,9 @@ public virtual     void Update()
         {
             if (crystal.GetComponent<Renderer>().material.color.a > 0)
             {
-                float _T1 = crystal.GetComponent<Renderer>().material.color.a - 1.2f * Time.deltaTime;
-                Color _T2 = crystal.GetComponent<Renderer>().material.color;
-                _T2.a = _T1;
-                crystal.GetComponent<Renderer>().material.color = _T2;
+                Color color = crystal.GetComponent<Renderer>().material.color;
+                color.a -= 1.2f * Time.deltaTime;
+                crystal.GetComponent<Renderer>().material.color = color;
             }
         }
 
@@ -46,10 +45,9 @@ public virtual     void Update()
         {
             if (crystal.GetComponent<Renderer>().material.color.a < 1)
             {
-                float _T3 = crystal.GetComponent<Renderer>().material.color.a + 1 * Time.deltaTime;
-                Color _T4 = crystal.GetComponent<Renderer>().material.color;
-                _T4.a = _T3;
-                crystal.GetComponent<Renderer>().material.color = _T4;
+                Color color = crystal.GetComponent<Renderer>().material.color;
+                color.a += 1 * Time.deltaTime;
+                crystal.GetComponent<Renderer>().material.color = color;
             }
         }
     }
