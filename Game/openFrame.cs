@@ -25,10 +25,9 @@ public class openFrame : MonoBehaviour
 	}
 	public virtual void Update()
 	{
-		bool a = true;
 		// canInteract is set only by OnTriggerStay, so input counts only while the player is
 		// inside the trigger.
-		if (canInteract == a && Input.GetButtonDown("Interact")) StartCoroutine(ShowFrame());
+		if (canInteract && Input.GetButtonDown("Interact")) StartCoroutine(ShowFrame());
 
 		if (manager_state.gameState > 2)
 		{

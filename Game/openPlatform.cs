@@ -37,14 +37,13 @@ public class openPlatform : MonoBehaviour
 
 	public virtual void Start()
 	{
-		bool a = true;
 		ui_button[0].GetComponent<Renderer>().enabled = false;
 		ui_button[1].GetComponent<Renderer>().enabled = false;
 		ui_button[2].GetComponent<Renderer>().enabled = false;
 		// The particles and torch sound start in step with the isIgnited value set at load.
-		if (isTorch == a)
+		if (isTorch)
 		{
-			if (isIgnited == a)
+			if (isIgnited)
 			{
 				fire.Play();
 				torch.GetComponent<AudioSource>().Play();
@@ -54,13 +53,12 @@ public class openPlatform : MonoBehaviour
 	}
 	public virtual void Update()
 	{
-		bool a = true;
-		if (canInteract == a && Input.GetButtonDown("Interact"))
+		if (canInteract && Input.GetButtonDown("Interact"))
 		{
 			// These are separate checks: gameState 0 turns the platform, and gameState 2 with the
 			// power-up toggles a torch.
 			if (manager_state.gameState == 0) StartCoroutine(Rotate());
-			if (isTorch == a && manager_state.gameState == 2 && manager_save.gotPowerUp2 == 1) StartCoroutine(Ignite());
+			if (isTorch && manager_state.gameState == 2 && manager_save.gotPowerUp2 == 1) StartCoroutine(Ignite());
 		}
 
 		if (manager_state.gameState > 2)
@@ -79,7 +77,7 @@ public class openPlatform : MonoBehaviour
 		platform.transform.localRotation = Quaternion.Euler(0, yRotation, 0);
 		if (isTorch)
 		{
-			if (isIgnited == a)
+			if (isIgnited)
 			{
 				// When lit, intensity rises by 2 per second up to 2 and halo range by 2 per second
 				// up to 5. When unlit, intensity falls by 2 per second and range by 5 per second

@@ -35,9 +35,8 @@ public class panel_openTemple : MonoBehaviour
 	}
 	public virtual void Update()
 	{
-		bool a = true;
 		if (manager_save.artifact1Location == panelID || manager_save.artifact2Location == panelID || manager_save.artifact3Location == panelID || manager_save.artifact4Location == panelID) activated = true;
-		if (activated == a)
+		if (activated)
 		{
 			artifact.SetActive(true);
 			crystal_blue.SetActive(true);
@@ -52,7 +51,7 @@ public class panel_openTemple : MonoBehaviour
 
 		// Placing requires being inside the trigger, holding an artifact, gameState below 3 and an
 		// unfilled panel.
-		if (canInteract == a && manager_state.gotArtifact == 1 && manager_state.gameState < 3 && activated == false && Input.GetButtonDown("Interact")) Activate();
+		if (canInteract && manager_state.gotArtifact == 1 && manager_state.gameState < 3 && activated == false && Input.GetButtonDown("Interact")) Activate();
 	}
 	public virtual void OnTriggerStay(Collider other)
 	{
