@@ -22,9 +22,7 @@ public class trial_door : MonoBehaviour
 	
 	public void Update ()
 	{
-	var b = true;
-	
-		if(canInteract == b)
+		if(canInteract)
 		{	
 			if(Input.GetButtonDown("Interact"))
 			{

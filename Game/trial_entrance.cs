@@ -38,9 +38,7 @@ public class trial_entrance : MonoBehaviour
 	
 	public void Update ()
 	{
-	var b = true;
-	
-		if(canInteract == b)
+		if(canInteract)
 		{	
 			if(Input.GetButtonDown("Interact"))
 			{
