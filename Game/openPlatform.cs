@@ -145,7 +145,7 @@ public class openPlatform : MonoBehaviour
 		platform.GetComponent<AudioSource>().Play();
 		// With the default rotationSpeed of 25, a 90-degree turn takes 3.6 s, so this 4 s lockout
 		// covers the whole motion.
-		yield return new WaitForSeconds((float) 4);
+		yield return new WaitForSeconds(4f);
 		waitingRotation = false;
 		openTemple.waitingRotation = false;
 	}
@@ -168,7 +168,7 @@ public class openPlatform : MonoBehaviour
         // A torch toggle reuses waitingRotation for a 2 s lockout but leaves
         // openTemple.waitingRotation unchanged.
         waitingRotation = true;
-        yield return new WaitForSeconds((float)2);
+        yield return new WaitForSeconds(2f);
         waitingRotation = false;
     }
 }
