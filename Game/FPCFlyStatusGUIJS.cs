@@ -71,7 +71,7 @@ public class FPCFlyStatusGUIJS : MonoBehaviour {
 
         	// Built on the first OnGUI call because GUI.skin is only usable inside OnGUI, then
         	// reused.
-        	if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(style, null)) {
+        	if (style == null) {
         		style = new GUIStyle(GUI.skin.label);
         		style.normal.textColor = Color.white;
         		style.alignment = TextAnchor.MiddleLeft; 

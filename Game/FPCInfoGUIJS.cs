@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class FPCInfoGUIJS : UnityEngine.MonoBehaviour
@@ -255,7 +254,7 @@ public class FPCInfoGUIJS : UnityEngine.MonoBehaviour
 	void OnGUI()
 	{
 		if (!showFPCProInfoWindow) return;
-		if (RuntimeServices.EqualityOperator(style, null))
+		if (style == null)
 		{
 			style = new UnityEngine.GUIStyle(UnityEngine.GUI.skin.label);
 			style.normal.textColor = UnityEngine.Color.white;

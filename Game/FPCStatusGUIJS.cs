@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class FPCStatusGUIJS : UnityEngine.MonoBehaviour
@@ -30,7 +29,7 @@ public class FPCStatusGUIJS : UnityEngine.MonoBehaviour
 	void OnGUI()
 	{
 		if (!showFPCProStatusWindow) return;
-		if (RuntimeServices.EqualityOperator(style, null))
+		if (style == null)
 		{
 			style = new UnityEngine.GUIStyle(UnityEngine.GUI.skin.label);
 			style.normal.textColor = UnityEngine.Color.white;
