@@ -192,7 +192,7 @@ public class FPCFlyJS : MonoBehaviour
                 FPCStatusJS.isFlying = true;
                 FPCStatusJS.isJumping = false;
                 SoundMngrScr.DisableMasterVolumeInpector(true);
-                if (isFlyFadeable && (bool)FlyScript)
+                if (isFlyFadeable && FlyScript)
                 {
                     FlyScript.StartFadeIn(guiFadeSpeed);
                 }
@@ -207,7 +207,7 @@ public class FPCFlyJS : MonoBehaviour
                 motor.enabled = true;
                 motor.movement.velocity = lastMoveDirection;
                 FPCStatusJS.isFlying = false;
-                if (isFlyFadeable && (bool)FlyScript)
+                if (isFlyFadeable && FlyScript)
                 {
                     StartCoroutine(FlyScript.StartFadeOut(guiFadeSpeed, guiWaitTimeFadeout));
                 }
@@ -226,7 +226,7 @@ public class FPCFlyJS : MonoBehaviour
 
     private void UpdateFlyTank()
     {
-        if (!FPCStatusJS.isFlying && (bool)FlyScript && flyInternalTime < flyTime)
+        if (!FPCStatusJS.isFlying && FlyScript && flyInternalTime < flyTime)
         {
             flyInternalTime += recoveryRatio * Time.deltaTime;
             if (flyInternalTime >= flyTime)
@@ -235,7 +235,7 @@ public class FPCFlyJS : MonoBehaviour
             }
             FlyGUI.value = flyInternalTime;
         }
-        if (FPCStatusJS.isFlying && IsRocketActive() && (bool)FlyScript && flyInternalTime > 0f)
+        if (FPCStatusJS.isFlying && IsRocketActive() && FlyScript && flyInternalTime > 0f)
         {
             flyInternalTime -= Time.deltaTime;
             if (flyInternalTime <= 0f)
@@ -255,12 +255,12 @@ public class FPCFlyJS : MonoBehaviour
         FPCSoundScript = (FPCSoundPlayerJS)GetComponentInChildren(typeof(FPCSoundPlayerJS));
         isActive = false;
         flyInternalTime = flyTime;
-        if ((bool)FlyGUI)
+        if (FlyGUI)
         {
             FlyScript = (FPCSliderFaderJS)FlyGUI.GetComponent(typeof(FPCSliderFaderJS));
             FlyGUI.maxValue = flyTime;
             FlyGUI.value = flyInternalTime;
-            if (isFlyFadeable && (bool)FlyScript)
+            if (isFlyFadeable && FlyScript)
             {
                 StartCoroutine(FlyScript.StartFadeOut(15f, 0f));
             }
