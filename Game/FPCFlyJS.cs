@@ -416,38 +416,38 @@ public class FPCFlyJS : MonoBehaviour
                 }
                 break;
         }
-        float num = moveDirection.magnitude;
-        num *= currentAccel * 0.1f;
-        num = Mathf.Clamp(num, 0f - movement.maxForwardSpeed, movement.maxForwardSpeed);
+        float speed = moveDirection.magnitude;
+        speed *= currentAccel * 0.1f;
+        speed = Mathf.Clamp(speed, 0f - movement.maxForwardSpeed, movement.maxForwardSpeed);
         moveDirection.Normalize();
-        moveDirection *= num;
+        moveDirection *= speed;
         moveDirection += lastMoveDirection;
-        num = moveDirection.magnitude;
+        speed = moveDirection.magnitude;
         switch (flyType)
         {
             case FlyingType.FLOW:
                 if (Input.GetAxis("Vertical") > 0f)
                 {
-                    num = Mathf.Clamp(num, 0f - movement.maxForwardSpeed, movement.maxForwardSpeed);
+                    speed = Mathf.Clamp(speed, 0f - movement.maxForwardSpeed, movement.maxForwardSpeed);
                 }
                 else if (Input.GetAxis("Vertical") < 0f)
                 {
-                    num = Mathf.Clamp(num, 0f - movement.maxBackwardsSpeed, movement.maxBackwardsSpeed);
+                    speed = Mathf.Clamp(speed, 0f - movement.maxBackwardsSpeed, movement.maxBackwardsSpeed);
                 }
                 else if (Input.GetAxis("Horizontal") != 0f)
                 {
-                    num = Mathf.Clamp(num, 0f - movement.maxSidewaysSpeed, movement.maxSidewaysSpeed);
+                    speed = Mathf.Clamp(speed, 0f - movement.maxSidewaysSpeed, movement.maxSidewaysSpeed);
                 }
                 else
                 {
-                    num = Mathf.Clamp(num, 0f - movement.maxForwardSpeed, movement.maxForwardSpeed);
+                    speed = Mathf.Clamp(speed, 0f - movement.maxForwardSpeed, movement.maxForwardSpeed);
                 }
                 break;
             case FlyingType.ROCKET:
-                num = Mathf.Clamp(num, 0f - movement.maxForwardSpeed, movement.maxForwardSpeed);
+                speed = Mathf.Clamp(speed, 0f - movement.maxForwardSpeed, movement.maxForwardSpeed);
                 break;
             case FlyingType.ROCKET2:
-                num = Mathf.Clamp(num, 0f - movement.maxForwardSpeed, movement.maxForwardSpeed);
+                speed = Mathf.Clamp(speed, 0f - movement.maxForwardSpeed, movement.maxForwardSpeed);
                 moveDirection.y = Mathf.Clamp(moveDirection.y, 0f - gravity, rocket2Values.maxSpeed);
                 break;
         }
@@ -457,15 +457,15 @@ public class FPCFlyJS : MonoBehaviour
             {
                 case FlyingType.FLOW:
                 case FlyingType.ROCKET:
-                    num = Mathf.Lerp(num, 0f, movement.maxAcceleration * 0.1f * Time.deltaTime);
+                    speed = Mathf.Lerp(speed, 0f, movement.maxAcceleration * 0.1f * Time.deltaTime);
                     break;
                 case FlyingType.ROCKET2:
-                    num = Mathf.Lerp(num, 0f, rocket2Values.maxAcceleration * 0.1f * Time.deltaTime);
+                    speed = Mathf.Lerp(speed, 0f, rocket2Values.maxAcceleration * 0.1f * Time.deltaTime);
                     break;
             }
         }
         moveDirection.Normalize();
-        moveDirection *= num;
+        moveDirection *= speed;
         if (useGravity && gravity != 0f)
         {
             switch (flyType)
@@ -549,7 +549,7 @@ public class FPCFlyJS : MonoBehaviour
 
     public virtual void UpdateFPCMovementStatus()
     {
-        Vector3 vector = lastMoveDirection;
+        Vector3 velocity = lastMoveDirection;
         if (useGravity && gravity != 0f)
         {
             switch (flyType)
@@ -557,20 +557,20 @@ public class FPCFlyJS : MonoBehaviour
                 case FlyingType.FLOW:
                     if (Input.GetAxis("Horizontal") == 0f && Input.GetAxis("Vertical") == 0f)
                     {
-                        vector.y = 0f;
+                        velocity.y = 0f;
                     }
                     break;
                 case FlyingType.ROCKET:
                 case FlyingType.ROCKET2:
                     if (!Input.GetButton("Rocket"))
                     {
-                        vector.y = 0f;
+                        velocity.y = 0f;
                     }
                     break;
             }
         }
-        FPCStatusJS.isStop = vector.magnitude < 0.9f;
-        FPCStatusJS.isWalking = vector.magnitude >= 0.9f;
+        FPCStatusJS.isStop = velocity.magnitude < 0.9f;
+        FPCStatusJS.isWalking = velocity.magnitude >= 0.9f;
     }
 
     public virtual void CheckRocketStatus()
@@ -627,14 +627,14 @@ public class FPCFlyJS : MonoBehaviour
                 {
                     return;
                 }
-                Vector3 vector = Camera.main.transform.TransformDirection(Vector3.forward);
-                vector.Normalize();
-                Vector3 vector2 = Camera.main.transform.TransformDirection(Vector3.right);
-                vector2.Normalize();
-                float num = Vector3.Dot(Vector3.forward, vector);
-                float num2 = Vector3.Dot(Vector3.forward, vector2);
-                Vector3 vector3 = Vector3.Project(controller.velocity, vector2);
-                lateralAngleRaw = cameraRoll.rollSensitivity * (vector3.x * num + vector3.z * num2);
+                Vector3 forward = Camera.main.transform.TransformDirection(Vector3.forward);
+                forward.Normalize();
+                Vector3 right = Camera.main.transform.TransformDirection(Vector3.right);
+                right.Normalize();
+                float forwardZ = Vector3.Dot(Vector3.forward, forward);
+                float rightZ = Vector3.Dot(Vector3.forward, right);
+                Vector3 lateralVelocity = Vector3.Project(controller.velocity, right);
+                lateralAngleRaw = cameraRoll.rollSensitivity * (lateralVelocity.x * forwardZ + lateralVelocity.z * rightZ);
                 if (Input.GetAxis("Horizontal") != 0f)
                 {
                     lateralAngleRaw = 0f - lateralAngleRaw;
