@@ -85,35 +85,35 @@ public class FPCFlyStatusGUIJS : MonoBehaviour {
 		public void DoMyFPCWindowStatus (int windowID) {
 			
 				// *************************** General values show *************************************
-				Rect textinfo = new Rect(75,5,150,50);
-				GUI.Label(textinfo, "FPC Pro Fly Status", style);
+				Rect titleRect = new Rect(75,5,150,50);
+				GUI.Label(titleRect, "FPC Pro Fly Status", style);
 				
-				Rect textinfo4 = new Rect(10,50,65,20);
-				GUI.Label(textinfo4, "Velocity:", style);
+				Rect velocityRect = new Rect(10,50,65,20);
+				GUI.Label(velocityRect, "Velocity:", style);
 				// Velocity: 
-        		textinfo4 = new Rect(68,50,150,20);
+        		velocityRect = new Rect(68,50,150,20);
         		// Only the speed value is green; the color is reset to white before the mode
         		// label.
         		GUI.color = Color.green;
-        		GUI.Label(textinfo4, controller.velocity.magnitude.ToString(), style);				
+        		GUI.Label(velocityRect, controller.velocity.magnitude.ToString(), style);				
 				
 				// *************************** Fly Mode *************************************
 				GUI.color = Color.white;  // Recover to original color
-				Rect textinfo3 = new Rect(10,70,200,20);
+				Rect flyModeRect = new Rect(10,70,200,20);
 				switch ( toolbarInt ) {
 					case 0 :
-						GUI.Label(textinfo3, "Fly Mode: Flow");
+						GUI.Label(flyModeRect, "Fly Mode: Flow");
 						break;
 					case 1 :
-						GUI.Label(textinfo3, "Fly Mode: Rocket");
+						GUI.Label(flyModeRect, "Fly Mode: Rocket");
 						break;
 					case 2 :
-						GUI.Label(textinfo3, "Fly Mode: Rocket2");
+						GUI.Label(flyModeRect, "Fly Mode: Rocket2");
 						break;
 				}
 
-				textinfo3 = new Rect(20,90,180,20);
-				toolbarInt = GUI.Toolbar(textinfo3, toolbarInt, toolbarStrings);
+				flyModeRect = new Rect(20,90,180,20);
+				toolbarInt = GUI.Toolbar(flyModeRect, toolbarInt, toolbarStrings);
 				// This runs on every GUI event while the window is shown, so the toolbar's choice
 				// overrides any flyType set elsewhere.
 				switch ( toolbarInt ) {
@@ -135,50 +135,50 @@ public class FPCFlyStatusGUIJS : MonoBehaviour {
 					// The tuning controls appear only while FPCStatusJS reports not flying, so
 					// these values can't be changed from this panel mid-flight.
 					GUI.color = Color.white;  
-					Rect textinfo2 = new Rect(10,120,200,20);
-					myFPCFlyStatus.useGravity = GUI.Toggle(textinfo2, myFPCFlyStatus.useGravity, " Use Gravity");
+					Rect settingRect = new Rect(10,120,200,20);
+					myFPCFlyStatus.useGravity = GUI.Toggle(settingRect, myFPCFlyStatus.useGravity, " Use Gravity");
 					
-					textinfo2 = new Rect(10,140,200,20);
-					GUI.Label(textinfo2, "Gravity: " + myFPCFlyStatus.gravity.ToString());
+					settingRect = new Rect(10,140,200,20);
+					GUI.Label(settingRect, "Gravity: " + myFPCFlyStatus.gravity.ToString());
 					
-					textinfo2 = new Rect(20,160,180,10);
+					settingRect = new Rect(20,160,180,10);
 					// Sliders clamp to their ranges: gravity runs from 0 to 2, and speeds and
 					// accelerations from 1 to 10.
-					myFPCFlyStatus.gravity = GUI.HorizontalSlider(textinfo2, myFPCFlyStatus.gravity, 0.0F, 2.0F);
+					myFPCFlyStatus.gravity = GUI.HorizontalSlider(settingRect, myFPCFlyStatus.gravity, 0.0F, 2.0F);
 					
 					// *************************** Max Speed *************************************
 					GUI.color = Color.white; 
-					textinfo2 = new Rect(10,170,200,20);
-					GUI.Label(textinfo2, "Max Speed: " + myFPCFlyStatus.movement.maxForwardSpeed.ToString());
+					settingRect = new Rect(10,170,200,20);
+					GUI.Label(settingRect, "Max Speed: " + myFPCFlyStatus.movement.maxForwardSpeed.ToString());
 					
-					textinfo2 = new Rect(20,190,180,10);
-					myFPCFlyStatus.movement.maxForwardSpeed = GUI.HorizontalSlider(textinfo2, myFPCFlyStatus.movement.maxForwardSpeed, 1.0F, 10.0F);
+					settingRect = new Rect(20,190,180,10);
+					myFPCFlyStatus.movement.maxForwardSpeed = GUI.HorizontalSlider(settingRect, myFPCFlyStatus.movement.maxForwardSpeed, 1.0F, 10.0F);
 
 					// *************************** Acceleration *************************************
 					GUI.color = Color.white; 
-					textinfo2 = new Rect(10,200,200,20);
-					GUI.Label(textinfo2, "Max Accel: " + myFPCFlyStatus.movement.maxAcceleration.ToString());
+					settingRect = new Rect(10,200,200,20);
+					GUI.Label(settingRect, "Max Accel: " + myFPCFlyStatus.movement.maxAcceleration.ToString());
 					
-					textinfo2 = new Rect(20,220,180,10);
-					myFPCFlyStatus.movement.maxAcceleration = GUI.HorizontalSlider(textinfo2, myFPCFlyStatus.movement.maxAcceleration, 1.0F, 10.0F);
+					settingRect = new Rect(20,220,180,10);
+					myFPCFlyStatus.movement.maxAcceleration = GUI.HorizontalSlider(settingRect, myFPCFlyStatus.movement.maxAcceleration, 1.0F, 10.0F);
 					
 					// *************************** Rocket2 *************************************
 					if ( myFPCFlyStatus.flyType == FlyingType.ROCKET2 ) {
 						GUI.color = Color.white; 
 						// The extra Rocket2 limits sit below the shared ones and fill the rows
 						// down to y 300, inside the 325-high window.
-						textinfo2 = new Rect(10,240,200,20);
-						GUI.Label(textinfo2, "Rocket2 Max Speed: " + myFPCFlyStatus.rocket2Values.maxSpeed.ToString());
+						settingRect = new Rect(10,240,200,20);
+						GUI.Label(settingRect, "Rocket2 Max Speed: " + myFPCFlyStatus.rocket2Values.maxSpeed.ToString());
 						
-						textinfo2 = new Rect(20,260,180,10);
-						myFPCFlyStatus.rocket2Values.maxSpeed = GUI.HorizontalSlider(textinfo2, myFPCFlyStatus.rocket2Values.maxSpeed, 1.0F, 10.0F);
+						settingRect = new Rect(20,260,180,10);
+						myFPCFlyStatus.rocket2Values.maxSpeed = GUI.HorizontalSlider(settingRect, myFPCFlyStatus.rocket2Values.maxSpeed, 1.0F, 10.0F);
 						
 						GUI.color = Color.white; 
-						textinfo2 = new Rect(10,280,200,20);
-						GUI.Label(textinfo2, "Rocket2 Max Accel: " + myFPCFlyStatus.rocket2Values.maxAcceleration.ToString());
+						settingRect = new Rect(10,280,200,20);
+						GUI.Label(settingRect, "Rocket2 Max Accel: " + myFPCFlyStatus.rocket2Values.maxAcceleration.ToString());
 						
-						textinfo2 = new Rect(20,300,180,10);
-						myFPCFlyStatus.rocket2Values.maxAcceleration = GUI.HorizontalSlider(textinfo2, myFPCFlyStatus.rocket2Values.maxAcceleration, 1.0F, 10.0F);
+						settingRect = new Rect(20,300,180,10);
+						myFPCFlyStatus.rocket2Values.maxAcceleration = GUI.HorizontalSlider(settingRect, myFPCFlyStatus.rocket2Values.maxAcceleration, 1.0F, 10.0F);
 					}
 				}
 				// A drag rect covering the whole screen is clipped to the window, so any empty

@@ -83,27 +83,27 @@ public class FPCStatusGUIJS : UnityEngine.MonoBehaviour
 			}
 		}
 		UnityEngine.GUI.color = UnityEngine.Color.white;
-		UnityEngine.Rect labelRect1 = new UnityEngine.Rect(10, 55, 200, 50);
-		UnityEngine.GUI.Label(labelRect1, "Position:", style);
-		labelRect1 = new UnityEngine.Rect(68, 55, 170, 50);
+		UnityEngine.Rect positionRect = new UnityEngine.Rect(10, 55, 200, 50);
+		UnityEngine.GUI.Label(positionRect, "Position:", style);
+		positionRect = new UnityEngine.Rect(68, 55, 170, 50);
 		if (FPCStatusJS.isInGround && !FPCStatusJS.isInWater)
 		{
 			UnityEngine.GUI.color = UnityEngine.Color.green;
 			if (!FPCStatusJS.isInLadder && !FPCStatusJS.isInLowLedge)
 			{
-				UnityEngine.GUI.Label(labelRect1, "Is Grounded", style);
+				UnityEngine.GUI.Label(positionRect, "Is Grounded", style);
 			}
 			else
 			{
 				if (FPCStatusJS.isInLadder)
 				{
-					UnityEngine.GUI.Label(labelRect1, "Is Grounded and Ladder", style);
+					UnityEngine.GUI.Label(positionRect, "Is Grounded and Ladder", style);
 				}
 				else
 				{
 					if (FPCStatusJS.isInLowLedge)
 					{
-						UnityEngine.GUI.Label(labelRect1, "Is Grounded and LowLedge", style);
+						UnityEngine.GUI.Label(positionRect, "Is Grounded and LowLedge", style);
 					}
 				}
 			}
@@ -115,19 +115,19 @@ public class FPCStatusGUIJS : UnityEngine.MonoBehaviour
 				UnityEngine.GUI.color = UnityEngine.Color.red;
 				if (!FPCStatusJS.isInLadder && !FPCStatusJS.isInLedge)
 				{
-					UnityEngine.GUI.Label(labelRect1, "Is In Water", style);
+					UnityEngine.GUI.Label(positionRect, "Is In Water", style);
 				}
 				else
 				{
 					if (FPCStatusJS.isInLadder)
 					{
-						UnityEngine.GUI.Label(labelRect1, "Is In Water and Ladder", style);
+						UnityEngine.GUI.Label(positionRect, "Is In Water and Ladder", style);
 					}
 					else
 					{
 						if (FPCStatusJS.isInLedge)
 						{
-							UnityEngine.GUI.Label(labelRect1, "Is In Water and Ledge", style);
+							UnityEngine.GUI.Label(positionRect, "Is In Water and Ledge", style);
 						}
 					}
 				}
@@ -139,19 +139,19 @@ public class FPCStatusGUIJS : UnityEngine.MonoBehaviour
 					UnityEngine.GUI.color = UnityEngine.Color.red;
 					if (!FPCStatusJS.isInLadder && !FPCStatusJS.isInLedge)
 					{
-						UnityEngine.GUI.Label(labelRect1, "Is Grounded InWater", style);
+						UnityEngine.GUI.Label(positionRect, "Is Grounded InWater", style);
 					}
 					else
 					{
 						if (FPCStatusJS.isInLadder)
 						{
-							UnityEngine.GUI.Label(labelRect1, "Is Grounded InWater and Ladder", style);
+							UnityEngine.GUI.Label(positionRect, "Is Grounded InWater and Ladder", style);
 						}
 						else
 						{
 							if (FPCStatusJS.isInLedge)
 							{
-								UnityEngine.GUI.Label(labelRect1, "Is Grounded InWater and Ledge", style);
+								UnityEngine.GUI.Label(positionRect, "Is Grounded InWater and Ledge", style);
 							}
 						}
 					}
@@ -163,31 +163,31 @@ public class FPCStatusGUIJS : UnityEngine.MonoBehaviour
 			UnityEngine.GUI.color = UnityEngine.Color.blue;
 			if (!FPCStatusJS.isInLadder && !FPCStatusJS.isInLedge)
 			{
-				UnityEngine.GUI.Label(labelRect1, "Is In Air", style);
+				UnityEngine.GUI.Label(positionRect, "Is In Air", style);
 			}
 			else
 			{
 				if (FPCStatusJS.isInLadder)
 				{
-					UnityEngine.GUI.Label(labelRect1, "Is In Air and Ladder", style);
+					UnityEngine.GUI.Label(positionRect, "Is In Air and Ladder", style);
 				}
 				else
 				{
 					if (FPCStatusJS.isInLedge)
 					{
-						UnityEngine.GUI.Label(labelRect1, "Is In Air and Ledge", style);
+						UnityEngine.GUI.Label(positionRect, "Is In Air and Ledge", style);
 					}
 				}
 			}
 		}
 		UnityEngine.GUI.color = UnityEngine.Color.white;
-		UnityEngine.Rect labelRect2 = new UnityEngine.Rect(10, 75, 200, 50);
-		UnityEngine.GUI.Label(labelRect2, "Action:", style);
-		labelRect2 = new UnityEngine.Rect(68, 75, 175, 50);
+		UnityEngine.Rect actionRect = new UnityEngine.Rect(10, 75, 200, 50);
+		UnityEngine.GUI.Label(actionRect, "Action:", style);
+		actionRect = new UnityEngine.Rect(68, 75, 175, 50);
 		if (FPCStatusJS.isWallRunning)
 		{ 
 			UnityEngine.GUI.color = UnityEngine.Color.red;
-			UnityEngine.GUI.Label(labelRect2, "Is Wall Running.", style);
+			UnityEngine.GUI.Label(actionRect, "Is Wall Running.", style);
 		}
 		else
 		{
@@ -196,36 +196,36 @@ public class FPCStatusGUIJS : UnityEngine.MonoBehaviour
 				UnityEngine.GUI.color = UnityEngine.Color.red;
 				if (FPCStatusJS.isProned)
 				{
-					UnityEngine.GUI.Label(labelRect2, "Is Jumping and Proned.", style);
+					UnityEngine.GUI.Label(actionRect, "Is Jumping and Proned.", style);
 				}
 				else
 				{
 					if (FPCStatusJS.isPerformingProne)
 					{
-						UnityEngine.GUI.Label(labelRect2, "Is Jumping and Proning.", style);
+						UnityEngine.GUI.Label(actionRect, "Is Jumping and Proning.", style);
 					}
 					else
 					{
 						if (FPCStatusJS.isCrouched)
 						{
-							UnityEngine.GUI.Label(labelRect2, "Is Jumping and Crouched.", style);
+							UnityEngine.GUI.Label(actionRect, "Is Jumping and Crouched.", style);
 						}
 						else
 						{
 							if (FPCStatusJS.isPerformingCrouch)
 							{
-								UnityEngine.GUI.Label(labelRect2, "Is Jumping and Crouching.", style);
+								UnityEngine.GUI.Label(actionRect, "Is Jumping and Crouching.", style);
 							}
 							else
 							{
 								if(FPCStatusJS.isClimbing || FPCStatusJS.isLowClimbing)
 								{
 									string climbTxt = FPCStatusJS.isClimbing ? "Is Climbing." : "Is Climbing LowLedge.";
-									UnityEngine.GUI.Label(labelRect2, climbTxt, style);
+									UnityEngine.GUI.Label(actionRect, climbTxt, style);
 								}
 								else
 								{
-									UnityEngine.GUI.Label(labelRect2, "Is Jumping", style);
+									UnityEngine.GUI.Label(actionRect, "Is Jumping", style);
 								}
 							}
 						}
@@ -237,31 +237,31 @@ public class FPCStatusGUIJS : UnityEngine.MonoBehaviour
 				UnityEngine.GUI.color = UnityEngine.Color.magenta;
 				if (FPCStatusJS.isSliding)
 				{
-					UnityEngine.GUI.Label(labelRect2, "Is Sliding", style);
+					UnityEngine.GUI.Label(actionRect, "Is Sliding", style);
 				}
 				else
 				{
 					if (FPCStatusJS.isCrouched)
 					{
-						UnityEngine.GUI.Label(labelRect2, "Is Crouched", style);
+						UnityEngine.GUI.Label(actionRect, "Is Crouched", style);
 					}
 					else
 					{
 						if (FPCStatusJS.isPerformingCrouch)
 						{
-							UnityEngine.GUI.Label(labelRect2, "Is Crouching.", style);
+							UnityEngine.GUI.Label(actionRect, "Is Crouching.", style);
 						}
 						else
 						{
 							if (FPCStatusJS.isProned)
 							{
-								UnityEngine.GUI.Label(labelRect2, "Is Proned", style);
+								UnityEngine.GUI.Label(actionRect, "Is Proned", style);
 							}
 							else
 							{
 								if (FPCStatusJS.isPerformingProne)
 								{
-									UnityEngine.GUI.Label(labelRect2, "Is Proning.", style);
+									UnityEngine.GUI.Label(actionRect, "Is Proning.", style);
 								}
 							}
 						}
@@ -272,18 +272,18 @@ public class FPCStatusGUIJS : UnityEngine.MonoBehaviour
 		UnityEngine.GUI.color = UnityEngine.Color.red;
 		if (FPCStatusJS.isSimpleKicking)
 		{
-			UnityEngine.GUI.Label(labelRect2, "Is Kicking", style);
+			UnityEngine.GUI.Label(actionRect, "Is Kicking", style);
 		}
 		if (FPCStatusJS.isSideKicking)
 		{
-			UnityEngine.GUI.Label(labelRect2, "Is Side Kicking", style);
+			UnityEngine.GUI.Label(actionRect, "Is Side Kicking", style);
 		}
 		if (FPCStatusJS.isClimbing || FPCStatusJS.isLowClimbing)
 		{
 			if (!FPCStatusJS.isInWater && !FPCStatusJS.isInLowLedge)
 			{
 				string climbTxt = FPCStatusJS.isClimbing ? "Is Climbing." : "Is Climbing LowLedge.";
-				UnityEngine.GUI.Label(labelRect2, climbTxt, style);
+				UnityEngine.GUI.Label(actionRect, climbTxt, style);
 			}
 		}
 		UnityEngine.GUI.color = UnityEngine.Color.blue;
@@ -291,76 +291,76 @@ public class FPCStatusGUIJS : UnityEngine.MonoBehaviour
 		{
 			if (FPCStatusJS.isClimbing || FPCStatusJS.isLowClimbing)
 			{
-				UnityEngine.GUI.Label(labelRect2, "Is Swiming and Climbing", style);
+				UnityEngine.GUI.Label(actionRect, "Is Swiming and Climbing", style);
 			}
 			else
 			{
-				UnityEngine.GUI.Label(labelRect2, "Is Swiming", style);
+				UnityEngine.GUI.Label(actionRect, "Is Swiming", style);
 			}
 		}
 		if (FPCStatusJS.isDiving)
 		{
 			if (FPCStatusJS.isClimbing || FPCStatusJS.isLowClimbing)
 			{
-				UnityEngine.GUI.Label(labelRect2, "Is Diving and Climbing", style);
+				UnityEngine.GUI.Label(actionRect, "Is Diving and Climbing", style);
 			}
 			else
 			{
-				UnityEngine.GUI.Label(labelRect2, "Is Diving", style);
+				UnityEngine.GUI.Label(actionRect, "Is Diving", style);
 			}
 		}
 		if (FPCStatusJS.isFlying)
 		{
-			UnityEngine.GUI.Label(labelRect2, "Is Flying", style);
+			UnityEngine.GUI.Label(actionRect, "Is Flying", style);
 		}		
 		if (FPCStatusJS.isDoingNothing)
 		{
 			UnityEngine.GUI.color = UnityEngine.Color.green;
 			if (!FPCStatusJS.isInLedge && !FPCStatusJS.isInLowLedge && !FPCStatusJS.isSliding)
 			{
-				UnityEngine.GUI.Label(labelRect2, "Is Doing Nothing", style);
+				UnityEngine.GUI.Label(actionRect, "Is Doing Nothing", style);
 			}
 			else
 			{
 				if (FPCStatusJS.isSliding)
 				{
-					UnityEngine.GUI.Label(labelRect2, "Is Sliding", style);
+					UnityEngine.GUI.Label(actionRect, "Is Sliding", style);
 				}
 				else
 				{
 					if (FPCStatusJS.isInLedge)
 					{
-						UnityEngine.GUI.Label(labelRect2, "Is Hanging from a Ledge", style);
+						UnityEngine.GUI.Label(actionRect, "Is Hanging from a Ledge", style);
 					}
 					else
 					{
 						if (FPCStatusJS.isInLowLedge)
 						{
-							UnityEngine.GUI.Label(labelRect2, "Is Behind a LowLedge", style);
+							UnityEngine.GUI.Label(actionRect, "Is Behind a LowLedge", style);
 						}
 					}
 				}
 			}
 		}
 		UnityEngine.GUI.color = UnityEngine.Color.white;
-		UnityEngine.Rect labelRect3 = new UnityEngine.Rect(10, 95, 200, 50);
-		UnityEngine.GUI.Label(labelRect3, "Obj Below:", style);
-		labelRect3 = new UnityEngine.Rect(75, 95, 200, 50);
+		UnityEngine.Rect objBelowRect = new UnityEngine.Rect(10, 95, 200, 50);
+		UnityEngine.GUI.Label(objBelowRect, "Obj Below:", style);
+		objBelowRect = new UnityEngine.Rect(75, 95, 200, 50);
 		if (myFPCStatus.GetObjectBelow() != null)
 		{
 			UnityEngine.GUI.color = UnityEngine.Color.green;
-			UnityEngine.GUI.Label(labelRect3, myFPCStatus.GetObjectBelow().name, style);
+			UnityEngine.GUI.Label(objBelowRect, myFPCStatus.GetObjectBelow().name, style);
 		}
 		else
 		{
 			UnityEngine.GUI.color = UnityEngine.Color.red;
-			UnityEngine.GUI.Label(labelRect3, "Nothing", style);
+			UnityEngine.GUI.Label(objBelowRect, "Nothing", style);
 		}
 		if (myFPCStatus.useSustainedKey)
 		{
 			UnityEngine.GUI.color = UnityEngine.Color.white;
-			UnityEngine.Rect labelRect4 = new UnityEngine.Rect(10, 140, 200, 50);
-			myFPCStatus.GUISustainedMode = UnityEngine.GUI.Toggle(labelRect4, myFPCStatus.GUISustainedMode, " Sustained Mode.(Key 'F8')");
+			UnityEngine.Rect sustainedRect = new UnityEngine.Rect(10, 140, 200, 50);
+			myFPCStatus.GUISustainedMode = UnityEngine.GUI.Toggle(sustainedRect, myFPCStatus.GUISustainedMode, " Sustained Mode.(Key 'F8')");
 		}
 		UnityEngine.GUI.DragWindow(new UnityEngine.Rect(0, 0, UnityEngine.Screen.width, UnityEngine.Screen.height));
 	}
