@@ -1,12 +1,11 @@
 using System;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class Screenshot : UnityEngine.MonoBehaviour
 {
 	public virtual void TakeScreenshot(string filename, int scale)
 	{
-		UnityEngine.ScreenCapture.CaptureScreenshot(RuntimeServices.op_Addition(filename, ".png"), scale);
+		UnityEngine.ScreenCapture.CaptureScreenshot(filename + ".png", scale);
 	}
 	public virtual void Main() { }
 }
