@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 using Boo.Lang.Runtime;
 using UnityScript.Lang;
@@ -23,11 +22,11 @@ public class FPCTerrainTextureDetector : MonoBehaviour
     // textures)
     float[,,] splatmapData = terrainData.GetAlphamaps(mapX, mapZ, 1, 1);
     // extract the 3D array data to a 1D array:
-    float[] cellMix = new float[((int)(splatmapData.GetUpperBound(2) + 1))];
+    float[] cellMix = new float[splatmapData.GetUpperBound(2) + 1];
     int n = 0;
-    while (n < ((Array)cellMix).Length)
+    while (n < cellMix.Length)
     {
-      cellMix[n] = splatmapData[0, 0, (int)(n)];
+      cellMix[n] = splatmapData[0, 0, n];
       ++n;
     }
     return cellMix;
@@ -38,16 +37,16 @@ public class FPCTerrainTextureDetector : MonoBehaviour
     // returns the zero-based index of the most dominant texture
     // on the main terrain at this world position.
     float[] mix = GetTextureMix(worldPos);
-    float maxMix = (float)0;
-    int maxIndex = (int)0;
+    float maxMix = 0f;
+    int maxIndex = 0;
     // loop through each mix value and find the maximum
     int n = 0;
-    while (n < ((Array)mix).Length)
+    while (n < mix.Length)
     {
       if (!(mix[n] <= maxMix))
       {
-        maxIndex = (int)(n);
-        maxMix = (float)(mix[n]);
+        maxIndex = n;
+        maxMix = mix[n];
       }
       ++n;
     }
