@@ -15,41 +15,41 @@ public class FPCDamageEffectJS : MonoBehaviour
 
   public virtual void Start()
   {
-    if ((((GUITexture)GetComponent<GUITexture>()).enabled == true))
-      ((GUITexture)GetComponent<GUITexture>()).enabled = false;
-    Rect inset = ((GUITexture)GetComponent<GUITexture>()).pixelInset;
-    inset.width = ((float)Screen.width);
-    ((GUITexture)GetComponent<GUITexture>()).pixelInset = inset;
-    inset = ((GUITexture)GetComponent<GUITexture>()).pixelInset;
-    inset.height = ((float)Screen.height);
-    ((GUITexture)GetComponent<GUITexture>()).pixelInset = inset;
-    OrigAlpha = ((float)((GUITexture)GetComponent<GUITexture>()).color.a);
-    rate = ((float)(1 / fadeTime));
+    if ((GetComponent<GUITexture>().enabled == true))
+      GetComponent<GUITexture>().enabled = false;
+    Rect inset = GetComponent<GUITexture>().pixelInset;
+    inset.width = Screen.width;
+    GetComponent<GUITexture>().pixelInset = inset;
+    inset = GetComponent<GUITexture>().pixelInset;
+    inset.height = Screen.height;
+    GetComponent<GUITexture>().pixelInset = inset;
+    OrigAlpha = GetComponent<GUITexture>().color.a;
+    rate = 1 / fadeTime;
     OrigHealth = FPCStatusJS.health;
   }
 
   // Update is called once per frame
   public virtual void Update()
   {
-    if (((GUITexture)GetComponent<GUITexture>()).enabled)
+    if (GetComponent<GUITexture>().enabled)
     {
       if (!(i >= 1))
       {
         i += Time.deltaTime * rate;
         float temp = Mathf.Lerp(OrigAlpha, 0, i);
-        Color tempColor = ((GUITexture)GetComponent<GUITexture>()).color;
-        tempColor.a = ((float)temp);
-        ((GUITexture)GetComponent<GUITexture>()).color = ((Color)tempColor);
+        Color tempColor = GetComponent<GUITexture>().color;
+        tempColor.a = temp;
+        GetComponent<GUITexture>().color = tempColor;
       }
       else
-        ((GUITexture)GetComponent<GUITexture>()).enabled = false;
+        GetComponent<GUITexture>().enabled = false;
     }
   }
 
   public virtual void SetDamageFadeTime(float _fadeTime)
   {
     fadeTime = _fadeTime;
-    rate = ((float)(1 / fadeTime));
+    rate = 1 / fadeTime;
   }
 
   public virtual void ShowGUIDamage()
@@ -57,9 +57,9 @@ public class FPCDamageEffectJS : MonoBehaviour
     OrigHealth = FPCStatusJS.health;
     i = 0;
     float val = OrigAlpha;
-    Color tempColor = ((GUITexture)GetComponent<GUITexture>()).color;
-    tempColor.a = ((float)val);
-    ((GUITexture)GetComponent<GUITexture>()).color = ((Color)tempColor);
-    ((GUITexture)GetComponent<GUITexture>()).enabled = true;
+    Color tempColor = GetComponent<GUITexture>().color;
+    tempColor.a = val;
+    GetComponent<GUITexture>().color = tempColor;
+    GetComponent<GUITexture>().enabled = true;
   }
 }
