@@ -36,10 +36,9 @@ public class FPCDamageEffectJS : MonoBehaviour
       if (!(i >= 1))
       {
         i += Time.deltaTime * rate;
-        float temp = Mathf.Lerp(OrigAlpha, 0, i);
-        Color tempColor = GetComponent<GUITexture>().color;
-        tempColor.a = temp;
-        GetComponent<GUITexture>().color = tempColor;
+        Color color = GetComponent<GUITexture>().color;
+        color.a = Mathf.Lerp(OrigAlpha, 0, i);
+        GetComponent<GUITexture>().color = color;
       }
       else
         GetComponent<GUITexture>().enabled = false;
@@ -56,10 +55,9 @@ public class FPCDamageEffectJS : MonoBehaviour
   {
     OrigHealth = FPCStatusJS.health;
     i = 0;
-    float val = OrigAlpha;
-    Color tempColor = GetComponent<GUITexture>().color;
-    tempColor.a = val;
-    GetComponent<GUITexture>().color = tempColor;
+    Color color = GetComponent<GUITexture>().color;
+    color.a = OrigAlpha;
+    GetComponent<GUITexture>().color = color;
     GetComponent<GUITexture>().enabled = true;
   }
 }
