@@ -39,7 +39,7 @@ public class FPCBumpDistortPreCull : MonoBehaviour {
 		WaterCam.GetComponent<Camera>().rect = new Rect (0,0,(1f/quality),(1f/quality));
 		WaterCam.GetComponent<Camera>().Render();
 		tex.Resize(Screen.width/quality,Screen.height/quality,TextureFormat.ARGB32,false);
-		tex.ReadPixels(new Rect((0), (0), (float)(Screen.width/quality), (float)(Screen.height/quality)),0,0);
+		tex.ReadPixels(new Rect((0), (0), Screen.width/quality, Screen.height/quality),0,0);
 		if(flipHor)
 			tex = FlipHorizontal(tex);
 		if(flipVert)

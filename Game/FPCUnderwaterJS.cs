@@ -117,7 +117,7 @@ public class FPCUnderwaterJS : MonoBehaviour
     GameObject result = null;
     int n = 0;
     Component[] components = _go.GetComponentsInChildren(typeof(Transform));
-    while ((n < ((int)components.Length)))
+    while ((n < components.Length))
     {
       if (((Transform)components[n]).gameObject.name.Contains(_name))
         result = ((Transform)components[n]).gameObject;
