@@ -443,7 +443,7 @@ public class FPCSwimJS : MonoBehaviour
         swimDirection.y = 0;
     }
 
-    Vector3 result = lateralMov + swimDirection;
+    Vector3 moveDirection = lateralMov + swimDirection;
     float swimSpeed = 0;
 
     switch (swim.swimStyle)
@@ -478,13 +478,13 @@ public class FPCSwimJS : MonoBehaviour
         break;
     }
 
-    Vector3 movement = result * swimSpeed * Time.deltaTime;
+    Vector3 movement = moveDirection * swimSpeed * Time.deltaTime;
 
     FPCStatusJS.isStop = false;
     FPCStatusJS.isWalking = false;
     FPCStatusJS.isJumping = false;
 
-    if (result == Vector3.zero)
+    if (moveDirection == Vector3.zero)
       FPCStatusJS.isStop = true;
     else
       FPCStatusJS.isWalking = true;
