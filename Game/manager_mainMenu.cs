@@ -40,12 +40,9 @@ public class manager_mainMenu : MonoBehaviour
 
 	public virtual void Start()
 	{
-		int num = default(int);
 		Color color = logo.color;
-		float num3;
-		color.a = num3 = (float)num;
-		Color color3;
-		logo.color = color3 = color;
+		color.a = 0f;
+		logo.color = color;
 		menu.SetActive(false);
 		journal.SetActive(false);
 		controls.SetActive(false);
@@ -57,29 +54,24 @@ public class manager_mainMenu : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool flag = true;
-		if ((showLogo == flag))
+		if (showLogo)
 		{
 			if (!(logo.color.a >= 1))
 			{
-				float num3 = logo.color.a + 0.5f * Time.deltaTime;
-				Color color5 = logo.color;
-				float num6;
-				color5.a = num6 = num3;
-				Color color7;
-				logo.color = color7 = color5;
+				float alpha = logo.color.a + 0.5f * Time.deltaTime;
+				Color color = logo.color;
+				color.a = alpha;
+				logo.color = color;
 			}
 		}
 		else
 		{
 			if (!(logo.color.a <= 0))
 			{
-				float num = logo.color.a - 2 * Time.deltaTime;
+				float alpha = logo.color.a - 2 * Time.deltaTime;
 				Color color = logo.color;
-				float num2;
-				color.a = num2 = num;
-				Color color2;
-				logo.color = color2 = color;
+				color.a = alpha;
+				logo.color = color;
 			}
 		}
 		if ((Input.GetButtonDown("Interact") && newGame_journalPage > 0 && newGame_journalPage < 6 && (isWaiting == false)))
