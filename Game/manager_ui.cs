@@ -48,9 +48,7 @@ public virtual     void Start()
     
 public virtual     void Update()
     {
-        bool me = true;
-        
-        if (canContinue == me && Input.GetButtonDown("Interact"))
+        if (canContinue && Input.GetButtonDown("Interact"))
         {
             canContinue = false;
             StartCoroutine(Continue());
@@ -69,10 +67,10 @@ public virtual     void Update()
         {
             if (this.waterFreeze.color.a < 1)
             {
-                float _T1 = this.waterFreeze.color.a + 0.4f * Time.deltaTime;
-                Color _T2 = this.waterFreeze.color;
-                _T2.a = _T1;
-                this.waterFreeze.color = _T2;
+                float alpha = this.waterFreeze.color.a + 0.4f * Time.deltaTime;
+                Color color = this.waterFreeze.color;
+                color.a = alpha;
+                this.waterFreeze.color = color;
             }
             
             if (this.waterDistort_value < 128)
@@ -89,10 +87,10 @@ public virtual     void Update()
         {
             if (this.waterFreeze.color.a > 0)
             {
-                float _T3 = this.waterFreeze.color.a - 0.5f * Time.deltaTime;
-                Color _T4 = this.waterFreeze.color;
-                _T4.a = _T3;
-                this.waterFreeze.color = _T4;
+                float alpha = this.waterFreeze.color.a - 0.5f * Time.deltaTime;
+                Color color = this.waterFreeze.color;
+                color.a = alpha;
+                this.waterFreeze.color = color;
             }
             
             if (this.waterDistort_value > 0)
@@ -127,7 +125,7 @@ public virtual     void Update()
             icon_journal.SetActive(false);
         }
 
-        if (manager_save.checkpoint == 0 && manager_save.gotJournal == 0 && canShowMessage == me)
+        if (manager_save.checkpoint == 0 && manager_save.gotJournal == 0 && canShowMessage)
         {
             if (manager_state.gameState == 0 || manager_state.gameState == 2)
             {
