@@ -124,8 +124,7 @@ public class manager_save : MonoBehaviour
 
 	public virtual void Start()
 	{
-		bool flag = true;
-		if (reset == flag)
+		if (reset)
 		{
 			PlayerPrefs.DeleteAll();
 		}

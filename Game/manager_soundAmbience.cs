@@ -19,20 +19,19 @@ public class manager_soundAmbience : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool flag = true;
-		if (fadeIn == flag)
+		if (fadeIn)
 		{
 			myAudioSource.volume -= 0.6f * Time.deltaTime;
 		}
-		if (fadeOut == flag)
+		if (fadeOut)
 		{
 			myAudioSource.volume += 1f * Time.deltaTime;
 		}
-		if (fadeIn == flag && !(myAudioSource.volume > 0f))
+		if (fadeIn && !(myAudioSource.volume > 0f))
 		{
 			fadeIn = false;
 		}
-		if (fadeOut == flag && !(myAudioSource.volume < 1f))
+		if (fadeOut && !(myAudioSource.volume < 1f))
 		{
 			fadeOut = false;
 		}

@@ -13,7 +13,6 @@ public class manager_soundFreezing : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool flag = true;
 		if (manager_state.gameState == 1 && !isRespawning)
 		{
 			if (!(myAudioSource.volume >= 1f))
@@ -32,7 +31,7 @@ public class manager_soundFreezing : MonoBehaviour
 			{
 				myAudioSource.volume -= 0.5f * Time.deltaTime;
 			}
-			if (myAudioSource.volume == 0f && isPlaying == flag)
+			if (myAudioSource.volume == 0f && isPlaying)
 			{
 				isPlaying = false;
 				myAudioSource.Stop();
