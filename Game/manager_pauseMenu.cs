@@ -41,13 +41,13 @@ public class manager_pauseMenu : MonoBehaviour
 
 	public virtual void Awake()
 	{
-		resolutionSlider.value = (float)PlayerPrefs.GetInt("resolution");
-		fullscreenSlider.value = (float)PlayerPrefs.GetInt("fullscreen");
-		vsyncSlider.value = (float)PlayerPrefs.GetInt("vsync");
-		languageSlider.value = (float)PlayerPrefs.GetInt("language");
-		layoutSlider.value = (float)PlayerPrefs.GetInt("layout");
-		shadowsSlider.value = (float)PlayerPrefs.GetInt("shadows");
-		invertSlider.value = (float)PlayerPrefs.GetInt("invert");
+		resolutionSlider.value = PlayerPrefs.GetInt("resolution");
+		fullscreenSlider.value = PlayerPrefs.GetInt("fullscreen");
+		vsyncSlider.value = PlayerPrefs.GetInt("vsync");
+		languageSlider.value = PlayerPrefs.GetInt("language");
+		layoutSlider.value = PlayerPrefs.GetInt("layout");
+		shadowsSlider.value = PlayerPrefs.GetInt("shadows");
+		invertSlider.value = PlayerPrefs.GetInt("invert");
 		volumeSlider.value = PlayerPrefs.GetFloat("volume");
 		sensitivitySlider.value = PlayerPrefs.GetFloat("sensitivity");
 	}
