@@ -123,14 +123,14 @@ public class manager_pauseMenu : MonoBehaviour
 
 	public virtual void ApplyResolution()
 	{
-		Resolution[] array = Screen.resolutions;
+		Resolution[] resolutions = Screen.resolutions;
 		if (manager_save.fullscreen == 1)
 		{
-			Screen.SetResolution(array[(int)resolutionSlider.value].width, array[(int)resolutionSlider.value].height, true);
+			Screen.SetResolution(resolutions[(int)resolutionSlider.value].width, resolutions[(int)resolutionSlider.value].height, true);
 		}
 		else
 		{
-			Screen.SetResolution(array[(int)resolutionSlider.value].width, array[(int)resolutionSlider.value].height, false);
+			Screen.SetResolution(resolutions[(int)resolutionSlider.value].width, resolutions[(int)resolutionSlider.value].height, false);
 		}
 	}
 

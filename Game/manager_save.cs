@@ -128,8 +128,8 @@ public class manager_save : MonoBehaviour
 		{
 			PlayerPrefs.DeleteAll();
 		}
-		Resolution[] array = Screen.resolutions;
-		resolution = Mathf.Min(PlayerPrefs.GetInt("resolution"), array.Length - 1);
+		Resolution[] resolutions = Screen.resolutions;
+		resolution = Mathf.Min(PlayerPrefs.GetInt("resolution"), resolutions.Length - 1);
 		fullscreen = PlayerPrefs.GetInt("fullscreen");
 		vsync = PlayerPrefs.GetInt("vsync");
 		language = PlayerPrefs.GetInt("language");
@@ -199,16 +199,16 @@ public class manager_save : MonoBehaviour
 
 	public virtual void Update()
 	{
-		Resolution[] array = Screen.resolutions;
-		if (Screen.currentResolution.width != array[resolution].width)
+		Resolution[] resolutions = Screen.resolutions;
+		if (Screen.currentResolution.width != resolutions[resolution].width)
 		{
 			if (fullscreen == 1)
 			{
-				Screen.SetResolution(array[resolution].width, array[resolution].height, true);
+				Screen.SetResolution(resolutions[resolution].width, resolutions[resolution].height, true);
 			}
 			else
 			{
-				Screen.SetResolution(array[resolution].width, array[resolution].height, false);
+				Screen.SetResolution(resolutions[resolution].width, resolutions[resolution].height, false);
 			}
 		}
 	}
