@@ -8,7 +8,7 @@ public class button_icon : UnityEngine.MonoBehaviour
 
 	public virtual void Update()
 	{
-		((UnityEngine.Component)this).transform.LookAt(2 * ((UnityEngine.Component)this).transform.position - mainCamera.position); 
+		transform.LookAt(2 * transform.position - mainCamera.position); 
 	}
 	public virtual void Main() { }
 }
