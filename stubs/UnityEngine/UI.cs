@@ -86,11 +86,6 @@ namespace UnityEngine.Rendering
 	public enum ShadowCastingMode { Off, On }
 }
 
-namespace UnityScript.Lang
-{
-	public static class Extensions { }
-}
-
 namespace UnityEngine.SceneManagement
 {
 	public enum LoadSceneMode { Single, Additive }
