@@ -17,7 +17,7 @@ public bool canInteract;
 	public virtual void  Update (){
 		if (canInteract == true && Input.GetButtonDown("Interact")) {
 			manager_state.gameState = 2;
-			energy.go = 1.0f;
+			energy.level = 1.0f;
 			ui_button[manager_save.layout].GetComponent<Renderer>().enabled = false;
 			canInteract = false;
 			
@@ -35,7 +35,7 @@ public bool canInteract;
 		if (manager_state.gameState == 0 && manager_save.gotGlasses == 0){
 			ui_button[manager_save.layout].GetComponent<Renderer>().enabled = true;
 			canInteract = true;
-		} else if (manager_state.gameState == 2 && manager_save.gotGlasses == 0 && energy.go < 0.9f){
+		} else if (manager_state.gameState == 2 && manager_save.gotGlasses == 0 && energy.level < 0.9f){
 			ui_button[manager_save.layout].GetComponent<Renderer>().enabled = true;
 			canInteract = true;
 		} else{

@@ -4,29 +4,29 @@ using UnityEngine.UI;
 public class energy : MonoBehaviour
 { 
 	public Slider energyBar;
-	public static float go = 1;
+	public static float level = 1;
 	public static float recoveryBoost;
 	public GameObject fade;
 	public GameObject soundManager;
 	
 	void Update()
 	{
-		energyBar.value = go;
+		energyBar.value = level;
 		
 		if (manager_state.gameState == 0 || recoveryBoost > 0)
 		{	
-			if (go < 1)
-			go += (manager_save.energyRecovery+manager_save.energyRecoveryBonus+recoveryBoost)/20 * Time.deltaTime;
+			if (level < 1)
+			level += (manager_save.energyRecovery+manager_save.energyRecoveryBonus+recoveryBoost)/20 * Time.deltaTime;
 		}
 	
 		if (manager_state.gameState == 2 && recoveryBoost == 0)
 		{
 	
-			if (go > 0)
-			go -= 0.1f * Time.deltaTime;
+			if (level > 0)
+			level -= 0.1f * Time.deltaTime;
 		
 		
-			if (go <= 0)
+			if (level <= 0)
 			{
 			manager_state.gameState = 0;
 			fade.GetComponent<fade>().FadeOut();

@@ -75,7 +75,7 @@ public class manager_state : MonoBehaviour
 		gotArtifact = 0;
 		gotGearArtifact = 0;
 		gotMistCrystal = 0;
-		energy.go = 1f;
+		energy.level = 1f;
 	}
 
 	public virtual void Update()

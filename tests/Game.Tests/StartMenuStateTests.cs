@@ -554,16 +554,16 @@ public class StartMenuStateTests : GameTest
 		Host.Frame();
 		stone.SendMessage("OnTriggerStay", Body(state));
 		Assert.True(Shown(stone.ui_button[0]));
-		energy.go = 0.5f;
+		energy.level = 0.5f;
 		Tap("Interact");
-		Assert.Equal((2, 1f), (manager_state.gameState, energy.go));
+		Assert.Equal((2, 1f), (manager_state.gameState, energy.level));
 		Assert.Equal("panel", Heard(state.soundManager));
 		Assert.False(Shown(stone.ui_button[0]));
 		Wait(2f);
 		Assert.True(state.ui_panelGlasses.activeSelf);
-		Assert.Equal(0.8f, energy.go, 2);
-		Assert.Equal(energy.go, Of<energy>("energy").energyBar.value, 2);
-		energy.go = 0.01f;
+		Assert.Equal(0.8f, energy.level, 2);
+		Assert.Equal(energy.level, Of<energy>("energy").energyBar.value, 2);
+		energy.level = 0.01f;
 		Wait(0.2f);
 		Assert.Equal(0, manager_state.gameState);
 		Assert.Equal("glasses_off", Heard(state.soundManager));
@@ -578,14 +578,14 @@ public class StartMenuStateTests : GameTest
 		var state = World();
 		enhancementsIcon Icon(float id) { var i = Add<enhancementsIcon>(); i.crystal = Obj("crystal"); i.ID = id; return i; }
 		enhancementsIcon got = Icon(0.5f), next = Icon(0.6f);
-		energy.go = 0.2f;
+		energy.level = 0.2f;
 		Wait(2f);
-		Assert.Equal(0.3f, energy.go, 2);
+		Assert.Equal(0.3f, energy.level, 2);
 		Assert.True(got.crystal.activeSelf);
 		Assert.False(next.crystal.activeSelf);
 		manager_state.gameState = 4;
 		Wait(1f);
-		Assert.Equal(0.3f, energy.go, 2);
+		Assert.Equal(0.3f, energy.level, 2);
 	}
 
 	static water Water()
