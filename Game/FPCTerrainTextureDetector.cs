@@ -3,7 +3,7 @@ using UnityEngine;
 [System.Serializable]
 public class FPCTerrainTextureDetector : MonoBehaviour
 {
-  // Get the index of the most dominant texture on the main terrain at this world
+  // Get the mix of the textures on the main terrain at this world
   // position.
   public static float[] GetTextureMix(Vector3 worldPos)
   {
